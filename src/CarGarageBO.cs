@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CarGarageBO : MonoBehaviour {
+
+	void Start () {
+
+	}
+	
+	void Update () {
+		
+	}
+
+	
+}

@@ -1,0 +1,7 @@
+/*
+ * Component with no members; attaching it adds no behaviour.
+ */
+using UnityEngine;
+public class IOSInappManager : MonoBehaviour {
+	
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class MainSceenObjectRotation : MonoBehaviour {
+
+	float rotation;
+	float offset = 5;
+
+	public float intensity = 0.5f;
+
+	// Use this for initialization
+	void Start () {
+		rotation = transform.localRotation.z;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		rotation += offset * intensity * Time.deltaTime;
+		transform.localRotation = Quaternion.Euler (new Vector3(transform.localRotation.x,transform.localRotation.y, rotation));
+	}
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class MissileSpawnerHandler : MonoBehaviour {
+
+	public MissileController missile;
+	
+	private int numberOfMissile;
+	
+	private int count;
+	private int prevCount;
+	
+	List<GameObject> SpawnPoints ;
+	
+	void Start () {
+		SpawnPoints = new List<GameObject> ();
+		foreach (Transform panel in transform) {
+			SpawnPoints.Add(panel.gameObject);
+		}
+
+		ObjectPool.CreatePool<MissileController>(missile);
+
+
+	}
+	
+	GameObject spawnMissileUnit(){
+		MissileController f = ObjectPool.Spawn<MissileController> (missile);
+		return f.gameObject;
+	}
+	
+	// get spawn point array and select spawn point randomly.
+	public void selectPositionPlusNumberOfMissileToSpawn(float time){	
+		if(time > 30f){
+			numberOfMissile = Random.Range(1,4);
+		}
+		else{
+			numberOfMissile = 1;
+		}
+		Constant.numberOfMissiles = numberOfMissile;
+		for (int i = 0; i<numberOfMissile;i++) { 
+			GameObject f = spawnMissileUnit ();
+			Vector3 pos = getSpawnPoint().transform.localPosition;
+			f.transform.localPosition = pos;	
+		}
+	}
+	
+	public GameObject getSpawnPoint () {
+		prevCount = count;
+		count = Random.Range (0, SpawnPoints.Count);
+		
+		// If the count is same as previous count, plus one to the count
+		if (count == prevCount) {
+			if (count + 1 < SpawnPoints.Count) {
+				count = count + 1;
+			} else if (count - 1 >= 0) {
+				count = count - 1;
+			}
+			return SpawnPoints [count];
+		} else {
+			return SpawnPoints [count];
+		}
+	}
+	
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

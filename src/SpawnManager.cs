@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SpawnManager : MonoBehaviour {
+    public Fire fire;
+	// Use this for initialization
+	void Start () {
+	}
+
+}
