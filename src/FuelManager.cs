@@ -113,6 +113,7 @@ public class FuelManager : MonoBehaviour
 
 	public static void FillFuel ()
 	{
+		instance.FillFuelLocal ();
 	}
 
 

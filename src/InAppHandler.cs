@@ -123,7 +123,7 @@ public class InAppHandler : MonoBehaviour
 		headers.Add ("Content-Type", "application/json");
 		
 		System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-		WWW www = new WWW("http://203.0.113.10/inapp/index.php/api/inapp/verify", encoding.GetBytes(jsonString),headers);
+		WWW www = new WWW(Environment.GetEnvironmentVariable("RECEIPT_VERIFY_URL") ?? "http://203.0.113.10/inapp/index.php/api/inapp/verify", encoding.GetBytes(jsonString),headers);
 		StartCoroutine(WaitForRequest(www));
 		return www;
 	}

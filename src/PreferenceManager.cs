@@ -56,6 +56,12 @@ public class PreferenceManager  {
          /// </summary>
          static int TOTAL_KILLED_ENEMIES = 0;
          static int TOTAL_PLAYED_LEVELS = 0;
+         /// <summary>
+         /// Ids of the car gameplay's two tutorial steps (GamePlayer). Step 1 played hides the main
+         /// menu's tutorial panel; step 2 played sends the main menu's Play to the car store.
+         /// </summary>
+         public static int TUTORIAL_STEP1 = 1;
+         public static int TUTORIAL_STEP2 = 2;
    
 
 	

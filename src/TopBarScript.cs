@@ -15,7 +15,7 @@ public class TopBarScript : MonoBehaviour {
 	private FuelManager fuelManager;
 	// Use this for initialization
 	void Start () {
-		
+		fuelManager = GameObject.Find ("FuelManager").GetComponent<FuelManager> ();
 		StartCoroutine (setEnergyData ());
 
 	}

@@ -1,0 +1,3 @@
+// Type of AchievementController's unused handler field; nothing calls it.
+public class PlayServicesHandler {
+}

@@ -1,0 +1,7 @@
+// Stands in for the Google Play Games plugin's BasicApi.DummyClient (the client used in the editor).
+namespace GooglePlayGames.BasicApi
+{
+	public class DummyClient : IPlayGamesClient
+	{
+	}
+}
