@@ -25,12 +25,13 @@ public static class GameScenes
 		new GameObject ("InAppHandler").AddComponent<InAppHandler> ();
 	}
 
-	/// <summary>Main menu: menu script and its panels, leaderboard and friends lists, top bar.</summary>
+	/// <summary>Main menu: menu script and its panels, leaderboard and friends lists, achievements, top bar.</summary>
 	public static void BuildMainMenu ()
 	{
 		GameObject menu = new GameObject ("MainMenu");
 		MainMenuScript script = menu.AddComponent<MainMenuScript> ();
-		menu.AddComponent<RewardHandler> ();
+		menu.AddComponent<RewardHandler> ().congratulationPanel = Inactive ("CongratulationPanel");
+		new GameObject ("AchievementController").AddComponent<AchievementController> ();
 		script.TutorialPanel = Inactive ("TutorialPanel");
 		script.RateUsPanel = Inactive ("RateUsPanel");
 		script.RateUsPanel.AddComponent<RateUs> ();
@@ -55,6 +56,13 @@ public static class GameScenes
 		script.fbHandlerScript = friends.AddComponent<FriendsInvitationHandler> ();
 		script.fbHandlerScript.autoScrollableArea = ScrollArea (friends);
 		script.fbHandlerScript.noItemsMessage = Child ("noItemsMessage", friends);
+		GameObject friendRow = Engine.Prefab ("FriendRow");
+		friendRow.AddComponent<tk2dUILayout> ();
+		InviteAbleFriend friendScript = friendRow.AddComponent<InviteAbleFriend> ();
+		friendScript.name = Label ("name", friendRow);
+		friendScript.FriendPic = Child ("FriendPic", friendRow);
+		friendScript.FriendPic.AddComponent<SpriteRenderer> ();
+		script.fbHandlerScript.prefabForFriends = friendScript;
 
 		GameObject topBar = new GameObject ("TopBar");
 		TopBarScript bar = topBar.AddComponent<TopBarScript> ();

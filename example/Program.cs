@@ -15,7 +15,7 @@ public static class Program
 			return;
 		}
 		Console.WriteLine ("commands: send <object> <message> | key <KeyCode> | wait <seconds> | show | quit");
-		Engine.Run (0.1f);
+		Engine.Run (1.1f); // the splash opens the main menu after 1 s: commands act on the main menu
 		string line;
 		while (!Engine.HasQuit && (line = Console.ReadLine ()) != null) {
 			string[] w = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);

@@ -90,8 +90,8 @@ public class CarBO : MonoBehaviour {
 	
 	void Update () 
 	{
-		if (Constant.isGamePaused && isObjectCollided) {
-			transform.Translate (Vector3.down * Time.deltaTime * 0);     // When the game is paused, and user is in collidion with any object the object stops its animation
+		if (Constant.isGamePaused || isObjectCollided) {
+			transform.Translate (Vector3.down * Time.deltaTime * 0);     // When the game is paused, or user is in collidion with any object the object stops its animation
 		} else {
 			if (transform.localPosition.y < -596.3648f) {    // when the object reaches this Y position on the screen it gets detroyed.
                  

@@ -118,7 +118,7 @@ public class CarStoreHandler : MonoBehaviour {
 				{
 					Destroy(carObj);
 				}
-				updateStoreData();
+				setStorePanelData(carType);
 			}
 
 		}
@@ -194,7 +194,11 @@ public class CarStoreHandler : MonoBehaviour {
 			}
 			else
 			{
-				updateStoreData();
+				foreach(GameObject carObj in GameObject.FindGameObjectsWithTag("car1"))
+				{
+					Destroy(carObj);
+				}
+				setStorePanelData(carType);
 			}
 		}
 	}

@@ -96,8 +96,7 @@ public class InAppHandler : MonoBehaviour
 		Prime31.Utils.logObject(purchases);
 		Prime31.Utils.logObject(skus);
 		Debug.Log("queryInventorySucceededEvent ");
-		GoogleSkuInfo skuInfo= skus[0];
-		if(skuInfo.productId.Equals("cce.noads")){
+		if(purchases.Exists(p => p.productId.Equals("cce.noads"))){
 			updateDataOnInAppSuccess("cce.noads");
 		}
 	}

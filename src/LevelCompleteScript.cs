@@ -90,14 +90,10 @@ public class LevelCompleteScript : MonoBehaviour
 		
 		killScore = Constant.totalKilledEnemiesCount;
 		distanceTravelled = Constant.distance;
-		// getLevelbonus reads coinsCollected before the next line assigns it, so coins add their
-		// value from any earlier run (zero at first).
-		bonus = getLevelbonus();
-		
-		
 		// Coins are scaled by the double-coins upgrade factor, so 30 coins at a factor of 2 give
 		// 60.
 		coinsCollected = Constant.playerCoins * getCoinLevel();
+		bonus = getLevelbonus();
 		
 		total = coinsCollected + bonus + killScore + distanceTravelled;
 		

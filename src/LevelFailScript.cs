@@ -75,6 +75,8 @@ public class LevelFailScript : MonoBehaviour {
 
 	private IEnumerator setTextMeshValues()
 	{
+		headShots = Constant.totalHeadShotsCount;
+		multikills = Constant.multiKillsCount;
 		buttonsCollider.enabled = true;
 		headShotsText.gameObject.SetActive(true);
 		iTween.ScaleTo(headShotsText.gameObject, new Vector3(1f, 1f, 1f), 0.8f);

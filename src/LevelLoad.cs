@@ -40,9 +40,6 @@ public class LevelLoad : MonoBehaviour {
 			}
 		}		
 
-		// Call this method to unlock all the levels for Testing use only.
-		unlockAllLevels()	;
-
 		Constant.fromStoreToGamePlay = false;
 
 		StartCoroutine(startAnimation());
@@ -249,7 +246,7 @@ public class LevelLoad : MonoBehaviour {
 			backButton.SetActive(true);
 
 
-			LeanTween.moveLocalX(LevelUpTo20, LevelUpTo20.transform.position.x - 850, 1f);
+			LeanTween.moveLocalX(LevelUpTo20, LevelUpTo20.transform.position.x - 850, 1f).setOnComplete(() => DoneAnimation(LevelUpTo20));
 			current ++;
 		}
 
@@ -268,7 +265,7 @@ public class LevelLoad : MonoBehaviour {
 			nextButton.SetActive(true);
 
 
-			LeanTween.moveLocalX(LevelUpTo30, LevelUpTo30.transform.position.x - 850, 1f);
+			LeanTween.moveLocalX(LevelUpTo30, LevelUpTo30.transform.position.x - 850, 1f).setOnComplete(() => DoneAnimation(LevelUpTo30));
 			current ++;
 		}
 
@@ -288,7 +285,7 @@ public class LevelLoad : MonoBehaviour {
 			backButton.SetActive(true);
 
 
-			LeanTween.moveLocalX(LevelUpTo40, LevelUpTo40.transform.position.x - 850, 1f);
+			LeanTween.moveLocalX(LevelUpTo40, LevelUpTo40.transform.position.x - 850, 1f).setOnComplete(() => DoneAnimation(LevelUpTo40));
 			current ++;
 		}
 
@@ -321,7 +318,7 @@ public class LevelLoad : MonoBehaviour {
 			backButton.SetActive(false);
 
 
-			LeanTween.moveLocalX(LevelUpTo10, LevelUpTo10.transform.position.x - 850, 1f);
+			LeanTween.moveLocalX(LevelUpTo10, LevelUpTo10.transform.position.x - 850, 1f).setOnComplete(() => DoneAnimation(LevelUpTo10));
 			current--;
 			down--;
 			break;
@@ -341,7 +338,7 @@ public class LevelLoad : MonoBehaviour {
 			LevelUpTo20.transform.position = new Vector3(LevelUpTo20.transform.position.x + 850,LevelUpTo20.transform.position.y,LevelUpTo20.transform.position.z);
 			LevelUpTo20.SetActive(true);
 
-			LeanTween.moveLocalX(LevelUpTo20, LevelUpTo20.transform.position.x - 850, 1f);
+			LeanTween.moveLocalX(LevelUpTo20, LevelUpTo20.transform.position.x - 850, 1f).setOnComplete(() => DoneAnimation(LevelUpTo20));
 			current --;
 			down--;
 			break;
@@ -360,7 +357,7 @@ public class LevelLoad : MonoBehaviour {
 			backButton.SetActive(true);
 
 			LevelUpTo30.SetActive(true);
-			LeanTween.moveLocalX(LevelUpTo30, LevelUpTo30.transform.position.x - 850, 1f);
+			LeanTween.moveLocalX(LevelUpTo30, LevelUpTo30.transform.position.x - 850, 1f).setOnComplete(() => DoneAnimation(LevelUpTo30));
 			current --;
 			down--;
 			break;						

@@ -136,6 +136,8 @@ public class PickUpHandler : MonoBehaviour {
 
 	void upgradeDoubleShot(){
 		int level = PreferenceManager.getPowerUpsUpgradeLevel(Constant.PowerUpType.DOUBLEFIRE);
+		if (level + 1 >= CarUpgradesConstants.PickUpDoubleFireePrice.Length)
+			return;
 		price = CarUpgradesConstants.PickUpDoubleFireePrice[level];
 
 		if (PreferenceManager.GetGameCoins() >= price ) {
@@ -152,6 +154,8 @@ public class PickUpHandler : MonoBehaviour {
 
 	void upgradeDoubleScore(){
 		int level = PreferenceManager.getPowerUpsUpgradeLevel(Constant.PowerUpType.DOUBLESCORE);
+		if (level + 1 >= CarUpgradesConstants.PickUpDoubleScorePrice.Length)
+			return;
 		price = CarUpgradesConstants.PickUpDoubleScorePrice[level];
 		
 		if (PreferenceManager.GetGameCoins() >= price ) {
@@ -168,6 +172,8 @@ public class PickUpHandler : MonoBehaviour {
 
 	void upgradeRepair(){
 		int level = PreferenceManager.getPowerUpsUpgradeLevel(Constant.PowerUpType.BONUS);
+		if (level + 1 >= CarUpgradesConstants.PickUpRepairHealthPrice.Length)
+			return;
 		price = CarUpgradesConstants.PickUpRepairHealthPrice[level];
 
 		if (PreferenceManager.GetGameCoins() >= price ) {
@@ -184,6 +190,8 @@ public class PickUpHandler : MonoBehaviour {
 
 	void upgradeDoubleCoins(){
 		int level = PreferenceManager.getPowerUpsUpgradeLevel(Constant.PowerUpType.DOUBLECOINS);
+		if (level + 1 >= CarUpgradesConstants.PickUpDoubleCoinsPrice.Length)
+			return;
 		price = CarUpgradesConstants.PickUpDoubleCoinsPrice[level];
 
 		if (PreferenceManager.GetGameCoins() >= price ) {

@@ -499,7 +499,7 @@ public class PreferenceManager  {
         return PlayerPrefs.GetInt("TOTAL_PLAYED_LEVELS", TOTAL_PLAYED_LEVELS);
     }
     public static void setPlayedLevel(){
-        TOTAL_PLAYED_LEVELS += 1;
+        TOTAL_PLAYED_LEVELS = getPlayedLevels() + 1;
         PlayerPrefs.SetInt("TOTAL_PLAYED_LEVELS", TOTAL_PLAYED_LEVELS);
     }
 

@@ -1,6 +1,6 @@
 /*
  * Pulses an object's x and y scale. It starts from the current y scale and shrinks at intensity
- * units per second, turns back at 1.1, and once below 1.0 jumps to 0.8 and grows again.
+ * units per second, turns back at 1.1, and once below 0.8 grows again from 0.8.
  */
 using UnityEngine;
 
@@ -23,7 +23,7 @@ public class ScaleUpDownAnimation : MonoBehaviour {
             scale = 1.1f;
             offset = -1f;
         }
-        else if (scale < 1.0f)
+        else if (scale < 0.8f)
         {
             scale = 0.8f;
             offset = 1f;

@@ -3,7 +3,8 @@
 // from what the game itself sent:
 //   POST "/me/<edge>" with formData keeps the form (answer {"id":"<n>"}); "/me/scores" keeps formData["score"];
 //   GET  "/me"                        {"id":"me","name":"Player","first_name":"Player"}
-//   GET  "/me/scores", "/<app>/scores"  {"data":[{"user":{"id":"me","name":"Player"},"score":<last posted>}]}
+//   GET  "/me/scores", "/<app>/scores"  {"data":[{"user":{"id":"me","name":"Player"},"score":<last posted>}]},
+//                                     then a row {"user":{"id":<id>,"name":<id>},"score":..} per FriendScores entry
 //   GET  "/me/friends"                {"data":[{"id":<id>,"name":<id>,"first_name":<id>}]} the ids invited by AppRequest
 //   GET  "/<id>/picture"              an empty Text and a blank Texture (query width/height, else 50)
 //   GET  "/me/<edge>"                 {"data":[<each form posted to it>]}
@@ -23,6 +24,8 @@ public class FB
 	public static Dictionary<string, List<Dictionary<string, string>>> Posts = new Dictionary<string, List<Dictionary<string, string>>>();
 	public static List<string> Invited = new List<string>();
 	public static List<string> Requests = new List<string>();
+	// Friends who play the game too, with their scores (id -> score): the host or a test fills it.
+	public static Dictionary<string, int> FriendScores = new Dictionary<string, int>();
 
 	// For the host and tests: forget the log-in and everything the game sent.
 	public static void Reset ()
@@ -32,6 +35,7 @@ public class FB
 		Posts.Clear();
 		Invited.Clear();
 		Requests.Clear();
+		FriendScores.Clear();
 	}
 
 	public static void Init (InitDelegate onInitComplete)
@@ -74,6 +78,9 @@ public class FB
 			List<Dictionary<string, string>> posted;
 			if (Posts.TryGetValue("scores", out posted) && posted.Count > 0) {
 				data.Add(new { user = player, score = int.Parse(posted[posted.Count - 1]["score"]) });
+			}
+			foreach (KeyValuePair<string, int> friend in FriendScores) {
+				data.Add(new { user = new Dictionary<string, string> { { "id", friend.Key }, { "name", friend.Key } }, score = friend.Value });
 			}
 			return new FBResult(JsonSerializer.Serialize(new { data = data }));
 		}

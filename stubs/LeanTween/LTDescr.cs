@@ -1,5 +1,5 @@
 // Stands in for LeanTween's LTDescr (one running tween): here a component on the moved object that
-// moves localPosition.x (axis 0) or .y (axis 1) from "from" to "to" linearly over "time", then removes itself.
+// moves localPosition.x (axis 0) or .y (axis 1) from "from" to "to" linearly over "time", then calls the setOnComplete action and removes itself.
 using UnityEngine;
 
 public class LTDescr : MonoBehaviour
@@ -7,6 +7,13 @@ public class LTDescr : MonoBehaviour
 	public int axis;
 	public float from, to, time;
 	float passed;
+	System.Action onComplete;
+
+	public LTDescr setOnComplete (System.Action onComplete)
+	{
+		this.onComplete = onComplete;
+		return this;
+	}
 
 	void Update ()
 	{
@@ -17,6 +24,7 @@ public class LTDescr : MonoBehaviour
 		transform.localPosition = position;
 		if (passed >= time) {
 			Destroy(this);
+			if (onComplete != null) onComplete();
 		}
 	}
 }
