@@ -23,14 +23,6 @@ public class GrenadeGun : MonoBehaviour {
 
 	public void FireBullet () {
 		counterBullet++;
-		Bullet bullet = ObjectPool.Spawn<Bullet>(BulletPrefab, firePoint.position, transform.rotation);
-		bullet.resetBullet();
-		Vector3 direction = (firePoint.position - transform.position).normalized;
-		bullet.rigidbody2D.velocity = new Vector2(direction.x, direction.y) * bullet.BulletProperties.Speed;
-
-		HUDScript hud = GameObject.FindGameObjectWithTag("HUD").GetComponent<HUDScript>();
-		hud.maxBullets = maxBullets;
-		hud.counterBullet = counterBullet;
-		hud.FireBulletButtonPressed();
+		Pistol.fire(this, BulletPrefab, firePoint, counterBullet, maxBullets);
 	}
 }

@@ -21,14 +21,6 @@ public class KnifeGun : MonoBehaviour {
 
 	public void FireBullet () {
 		shotCounter++;
-		Bullet bullet = ObjectPool.Spawn<Bullet>(BulletPrefab, firePoint.position, transform.rotation);
-		bullet.resetBullet();
-		Vector3 direction = (firePoint.position - transform.position).normalized;
-		bullet.rigidbody2D.velocity = new Vector2(direction.x, direction.y) * bullet.BulletProperties.Speed;
-
-		HUDScript hud = GameObject.FindGameObjectWithTag("HUD").GetComponent<HUDScript>();
-		hud.maxBullets = maxShots;
-		hud.counterBullet = shotCounter;
-		hud.FireBulletButtonPressed();
+		Pistol.fire(this, BulletPrefab, firePoint, shotCounter, maxShots);
 	}
 }

@@ -22,14 +22,20 @@ public class Pistol : MonoBehaviour {
 
 	public void FireBullet () {
 		counterBullet++;
-		Bullet bullet = ObjectPool.Spawn<Bullet>(BulletPrefab, firePoint.position, transform.rotation);
+		fire(this, BulletPrefab, firePoint, counterBullet, maxBullets);
+	}
+
+	// The shot of every gun on the player: a pooled bullet from firePoint, away from the gun's
+	// holder, at the bullet's speed; then the HUD's count of the gun's shots.
+	public static void fire (Component gun, Bullet bulletPrefab, Transform firePoint, int counter, int max) {
+		Bullet bullet = ObjectPool.Spawn<Bullet>(bulletPrefab, firePoint.position, gun.transform.rotation);
 		bullet.resetBullet();
-		Vector3 direction = (firePoint.position - transform.position).normalized;
+		Vector3 direction = (firePoint.position - gun.transform.position).normalized;
 		bullet.rigidbody2D.velocity = new Vector2(direction.x, direction.y) * bullet.BulletProperties.Speed;
 
 		HUDScript hud = GameObject.FindGameObjectWithTag("HUD").GetComponent<HUDScript>();
-		hud.maxBullets = maxBullets;
-		hud.counterBullet = counterBullet;
+		hud.maxBullets = max;
+		hud.counterBullet = counter;
 		hud.FireBulletButtonPressed();
 	}
 }
