@@ -123,15 +123,33 @@ public class AdManager {
     }
 
     public static void RequestAdmobBanner() {
+		if(!AdsRemoved) {
+		// Create a banner at the top of the screen and load it with an empty ad request.
+		bannerView = new BannerView(AdMob_BannerAd, AdSize.Banner, AdPosition.Top);
+		bannerView.LoadAd(new AdRequest.Builder().Build());
+		isTopBannerLoaded = true;
+		}
 	}
 
 	public static void RequestAdmobBannerAtBottom() {
+		if(!AdsRemoved) {
+		// Create a banner at the bottom of the screen and load it with an empty ad request.
+		bannerViewAtBottom = new BannerView(AdMob_BannerAd, AdSize.Banner, AdPosition.Bottom);
+		bannerViewAtBottom.LoadAd(new AdRequest.Builder().Build());
+		isBottomBannerLoaded = true;
+		}
 	}
 
 	public static void ShowAdmobBanner(BannerView banner) { 
+		if (banner != null) {
+			banner.Show();
+		}
 	}
 
 	public static void HideAdmobBanner(BannerView banner) {
+		if (banner != null) {
+			banner.Hide();
+		}
 	}
 
 	public static void RequestAdMobInterstitial()
@@ -217,8 +235,8 @@ public class AdManager {
 	public static void ShowPHContent (string tag)
 	{
 		if(!AdsRemoved) {
-		// Only logs the tag; no content request is sent.
 		Debug.Log("showing PH tag : "+tag);
+		upSightAdmanager.SendContentRequest(tag);
 		}
 	}
 

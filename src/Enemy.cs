@@ -1,7 +1,7 @@
 /*
  * An enemy of the shooter levels (tagged "enemy"). Its limbs (RagDollBodyPart, RagdollHead) are
  * bodies of the ragdoll ragDol, held by the animation while it lives. A bullet on it or on a limb
- * kills it: the animation lets go and the ragdoll falls. A bubble shot kills it too, with the
+ * kills it: its walk (an iTween on its object) stops, the animation lets go and the ragdoll falls. A bubble shot kills it too, with the
  * ragdoll held still (enablePhysics(false)) inside the balloon until the balloon pops.
  */
 using UnityEngine;
@@ -35,6 +35,7 @@ public class Enemy : MonoBehaviour {
 		ragDol.SetActive(true);
 		if (isAlive) {
 			isAlive = false;
+			iTween.Stop(gameObject);
 			Constant.enemyKilledCountInOneBullet++;
 			GameObject.FindGameObjectWithTag("GameRoot").GetComponent<GameplayScript>().reduceTotalEnemies(1);
 		}

@@ -90,7 +90,7 @@ public class FacebookManager {
 	{
 		Dictionary<string, string> form = new Dictionary<string, string>();
 		form["level"] = level.ToString();
-		// chosen edge: nothing in the game names where the level goes
+		// the level is kept under the player's levels
 		post("/me/levels", form, onSuccess, onFailure);
 	}
 

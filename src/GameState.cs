@@ -154,7 +154,7 @@ public class GameState : MonoBehaviour {
 		if(pauseStatus){
 			// AppExit and AppResume rely on the FuelServiceManager object being present on every
 			// pause and resume.
-			GameObject.FindGameObjectWithTag("FuelServiceManager").GetComponent<FuelPushServiceHandler>().AppExit(-2000);
+			GameObject.FindGameObjectWithTag("FuelServiceManager").GetComponent<FuelPushServiceHandler>().AppExit(FuelManager.getTimeToFill());
 		}else{
 			GameObject.FindGameObjectWithTag("FuelServiceManager").GetComponent<FuelPushServiceHandler>().AppResume();
 		}

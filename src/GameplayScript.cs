@@ -3,7 +3,8 @@
  * (the objects tagged "enemy" that carry an Enemy) into Constant.AliveEnemyCount and the HUD's
  * zombie count; each kill reduces it. When none is left the level is complete: at once, or on a
  * lift level when the lift takes the player up (LiftMovementHandler, LiftTestScript). Completing
- * adds the level's kills to the saved kill total and reports every kill achievement it has reached.
+ * adds the level's kills to the saved kill total, shows them as the level's tally and reports every
+ * kill achievement the saved total has reached.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -73,9 +74,10 @@ public class GameplayScript : MonoBehaviour {
 		isLevelComplete = true;
 		hud.showLevelCompletePanel();
 
-		int killed = PreferenceManager.totalKilledEnemies() + enemies.Length - totalEnemies;
+		int levelKills = enemies.Length - totalEnemies;
+		int killed = PreferenceManager.totalKilledEnemies() + levelKills;
 		PreferenceManager.setToTalKilledEnemies(killed);
-		Constant.totalKilledEnemiesCount = killed;
+		Constant.totalKilledEnemiesCount = levelKills;
 		// All reached ones again: an unlock made before sign-in is lost (AchievementController).
 		for (int i = 0; i < killCounts.Length; i++) {
 			if (killed >= killCounts[i]) {

@@ -31,7 +31,7 @@ public class LeaderBoardHandler : MonoBehaviour {
 	public void Show(List<LeaderboardEntry> fbItems,GameObject btnLeaderboard) {
 		this.fbItems = fbItems;
 		if(fbItems != null) {
-			if(fbItems.Count >= 0) {
+			if(fbItems.Count > 0) {
 				autoScrollableArea.gameObject.SetActive(true);
 				noItemsMessage.SetActive(false);
 				clearScrollabltContents();

@@ -195,11 +195,11 @@ public class MoveAnimationHandler : MonoBehaviour {
 	{
 		if (movEndGameObj != null && movEndFunction != null  && movEndFunction != string.Empty)
 		{
+			callBackCount++;
 			if (callBackCount == gameObjsToMov.Length)
 			{
 				movEndGameObj.SendMessage(movEndFunction);
 			}
-			callBackCount++;
 		}
 	}
 	

@@ -8,7 +8,7 @@ using Facebook;
 
 public class RewardHandler : MonoBehaviour {
 
-	// chosen value: nothing in the game names the size of the invitation reward
+	// coins the player gets when the friend last invited is on the leaderboard
 	public int rewardCoins = 500;
 	public GameObject congratulationPanel;
 

@@ -73,6 +73,7 @@ public abstract class DriveTest : GameTest
 		fire.gameObject.AddComponent<tk2dSprite> ();
 		Engine.Build (() => {
 			Obj ("tk2dCamera").AddComponent<Camera> ();
+			Upsight ();
 			Obj ("FuelManager");
 			Obj ("GunSprite", "GunSprite").AddComponent<tk2dSprite> ();
 			TopBarScript top = Obj ("TopBar").AddComponent<TopBarScript> ();
@@ -430,6 +431,20 @@ public class DriveAnimationTests : GameTest
 		slide.gameObjsToMov = tank.gameObjsToMov = lift.gameObjsToMov = new GameObject[0];
 		slide.movVector = tank.movVector = lift.movVector = new Vector3 (0.5f, 0.5f, 0);
 		slide.totalTime = tank.totalTime = 3;
+		// two cars move by a tenth of the screen in 1 s, then the third starts its own move
+		MoveAnimationHandler cars = Obj ("cars").AddComponent<MoveAnimationHandler> ();
+		MoveAnimationHandler third = Obj ("car3").AddComponent<MoveAnimationHandler> ();
+		cars.gameObjsToMov = new[] { Obj ("car1"), Obj ("car2") };
+		third.gameObjsToMov = new GameObject[0];
+		third.playType = MoveAnimationHandler.PlayType.Custom;
+		cars.movEndGameObj = third.gameObject;
+		cars.movEndFunction = "StartMoveAnimation";
+		foreach (MoveAnimationHandler car in new[] { cars, third }) {
+			car.animType = MoveAnimationHandler.AnimationType.MoveBy;
+			car.considerX = MoveAnimationHandler.ConsiderX.Yes;
+			car.movVector = new Vector3 (0.1f, 0, 0);
+			car.totalTime = 3;
+		}
 		Engine.Run (1.75f);
 		Assert.InRange (circle.transform.localPosition.x, 160f, 165f);
 		Assert.Equal (new Vector3 (10, 20, 0), mover.transform.localPosition);
@@ -439,6 +454,8 @@ public class DriveAnimationTests : GameTest
 		Assert.InRange (lift.transform.position.y, 100f, 200f);
 		Engine.Run (1.7f);
 		Assert.InRange (circle.transform.localPosition.x, 0f, 5f);
+		Assert.Equal (128f, cars.gameObjsToMov[1].transform.position.x, 3);
+		Assert.Equal (128f, third.transform.position.x, 3);
 		mover.gameObject.SetActive (false);
 		Assert.Equal (Vector3.zero, mover.transform.localPosition);
 		AssertNoExceptions ();

@@ -56,6 +56,12 @@ public abstract class GameTest
 		return go;
 	}
 
+	/// <summary>The splash's persistent Upsight manager, which the ad placements reach.</summary>
+	protected static void Upsight ()
+	{
+		Obj ("UpsightManager", "UpsightManager").AddComponent<UpsightAdmanager> ();
+	}
+
 	/// <summary>An object with a TextMesh, as the HUD and menu labels are.</summary>
 	protected static TextMesh Text (string name, GameObject parent = null)
 	{

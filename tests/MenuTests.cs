@@ -77,6 +77,14 @@ public class MenuMainTests : MenuTest
 		Assert.Equal ("Ann", row.name.text);
 		Assert.Equal ("120", row.scores.text);
 
+		// a saved board with no rows shows the no-items message
+		PreferenceManager.setLeaderBoardInfo ("{\"data\":[]}");
+		Engine.LoadScene (Constant.SceneNames.MainMenu);
+		Engine.Step ();
+		menu = GameObject.Find ("MainMenu").GetComponent<MainMenuScript> ();
+		Assert.True (menu.leadboardHandlerScript.noItemsMessage.activeSelf);
+		Assert.False (menu.leadboardHandlerScript.autoScrollableArea.gameObject.activeSelf);
+
 		Empty (Constant.SceneNames.CarStoreScene);
 		menu.SendMessage ("ButtonPlayPresssed");
 		Engine.Step ();
@@ -295,7 +303,9 @@ public class MenuFuelTests : MenuTest
 		Assert.Equal (fuel - 0.1f, PreferenceManager.getFuelValue (), 4);
 
 		Engine.Pause (true);
-		Assert.Contains (Engine.Logs, l => l.Contains ("appExit"));
+		// the push service is told the seconds until the tank is full, in ms
+		Assert.InRange (FuelManager.getTimeToFill (), 290, 296);
+		Assert.Contains (Engine.Logs, l => l.Contains ("appExit (" + FuelManager.getTimeToFill () * 1000 + ","));
 		Assert.Equal (fuel - 0.1f, PreferenceManager.getFuelValue (), 4);
 		Assert.InRange ((DateTime.Now - PreferenceManager.getGameCloseTime ()).TotalSeconds, 0, 5);
 		PlayerPrefs.SetString (PreferenceManager.SharedPreference.GAME_CLOSE_TIME, DateTime.Now.AddSeconds (-120).ToString ());

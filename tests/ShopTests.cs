@@ -11,13 +11,14 @@ using Xunit;
 // The shops: in-app store (J12), level select (J13), gun store (J14) and ads (J26).
 public abstract class ShopTest : GameTest
 {
-	/// <summary>The splash's persistent fuel manager and in-app handler, with the fuel the main menu fills on a first run.</summary>
+	/// <summary>The splash's persistent fuel manager, in-app handler and Upsight manager, with the fuel the main menu fills on a first run.</summary>
 	protected static void Persistent (float fuel = 1f)
 	{
 		PreferenceManager.setFuelValue (fuel);
 		Engine.Build (() => {
 			new GameObject ("FuelManager").AddComponent<FuelManager> ();
 			new GameObject ("InAppHandler").AddComponent<InAppHandler> ();
+			Upsight ();
 		});
 		Engine.Step ();
 	}
@@ -351,19 +352,27 @@ public class ShopAdsTests : ShopTest
 	[Fact]
 	public void AppOpensAndInterstitialsShowOnceLoadedUntilAdsAreRemoved ()
 	{
-		Engine.Build (() => Obj ("UpsightManager", "UpsightManager").AddComponent<UpsightAdmanager> ());
-		Engine.Step ();
+		// a player past level 2 starts the game: the launch placement and the menu's top banner
+		PreferenceManager.SetIsLevelComplete (1, 2, true);
+		GameScenes.RegisterAll ();
+		Engine.LoadScene ("Splash");
+		Engine.Run (1.1f);
+		Assert.Contains ("Upsight.sendContentRequest game_launch", Engine.Logs);
+		Assert.Contains ("BannerView.LoadAd " + AdManager.AdMob_BannerAd + " Top", Engine.Logs);
+		Assert.Contains ("BannerView.Show Top", Engine.Logs);
+		Assert.True (AdManager.isTopBannerLoaded);
 		Engine.Pause (true);
 		Engine.Pause (false);
+		Assert.Contains ("Upsight.sendContentRequest game_resume", Engine.Logs);
 		AdManager.LoadMopubInterstitial ();
 		AdManager.ShowMopubInterstitial ();
 		AdManager.ShowMopubInterstitial ();
 		AdManager.ShowAdmonInterstitial ();
 		AdManager.ShowPHContent (AdManager.PH_STOREOPEN);
 		Assert.Equal (2, Engine.Logs.FindAll (l => l == "Upsight.requestAppOpen").Count);
-		Assert.Equal (2, Engine.Logs.FindAll (l => l.StartsWith ("InterstitialAd.LoadAd")).Count);
+		Assert.Equal (3, Engine.Logs.FindAll (l => l.StartsWith ("InterstitialAd.LoadAd")).Count);
 		Assert.Equal (2, Engine.Logs.FindAll (l => l.StartsWith ("InterstitialAd.Show")).Count);
-		Assert.Contains ("showing PH tag : store_open", Engine.Logs);
+		Assert.Contains ("Upsight.sendContentRequest store_open", Engine.Logs);
 
 		AdManager.AdsRemoved = true;
 		Engine.Logs.Clear ();
@@ -371,6 +380,7 @@ public class ShopAdsTests : ShopTest
 		AdManager.ShowMopubInterstitial ();
 		AdManager.LoadMopubInterstitial ();
 		AdManager.ShowPHContent (AdManager.PH_GAMELEVELCOMPLETE);
+		AdManager.RequestAdmobBanner ();
 		AdManager.initTapJoy ();
 		Assert.Empty (Engine.Logs);
 		AssertNoExceptions ();

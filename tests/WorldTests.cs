@@ -137,13 +137,25 @@ public class WorldObjectsTests : WorldTest
 	}
 
 	[Fact]
-	public void BossThatWalksOutAliveFailsLevel ()
+	public void BossThatWalksOutAliveFailsLevelButOneShotOnItsLastLegDoesNot ()
 	{
 		Level ();
-		Enemy boss = Zombie ("boss");
-		BossWalkingOutAnimController walk = boss.gameObject.AddComponent<BossWalkingOutAnimController> ();
-		walk.enemy = Obj ("enemy", null, boss.gameObject);
-		walk.dummy = Obj ("dummy", null, boss.gameObject);
+		Zombie ("other");
+		BossWalkingOutAnimController Boss (string name)
+		{
+			Enemy enemy = Zombie (name);
+			BossWalkingOutAnimController legs = enemy.gameObject.AddComponent<BossWalkingOutAnimController> ();
+			legs.enemy = Obj ("enemy", null, enemy.gameObject);
+			legs.dummy = Obj ("dummy", null, enemy.gameObject);
+			return legs;
+		}
+		// a boss shot on its last leg (5 s to 9 s) fails nothing
+		GameObject shot = Boss ("shot").gameObject;
+		Engine.Run (6f);
+		Hit (shot, Bullet ());
+		// one that walks out alive fails the level
+		BossWalkingOutAnimController walk = Boss ("boss");
+		Enemy boss = walk.GetComponent<Enemy> ();
 		Engine.Run (4f);
 		Assert.True (walk.dummy.activeSelf && !walk.enemy.activeSelf);
 		Engine.Run (5.2f);
