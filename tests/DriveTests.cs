@@ -72,7 +72,7 @@ public abstract class DriveTest : GameTest
 		Fire fire = Prefab ("Fire").AddComponent<Fire> ();
 		fire.gameObject.AddComponent<tk2dSprite> ();
 		Engine.Build (() => {
-			Obj ("tk2dCamera").AddComponent<Camera> ();
+			Obj ("tk2dCamera").AddComponent<Camera> ().transform.position = new Vector3 (640, 360, 0);
 			Upsight ();
 			Obj ("FuelManager");
 			Obj ("GunSprite", "GunSprite").AddComponent<tk2dSprite> ();
@@ -490,7 +490,7 @@ public class DriveAnimationTests : GameTest
 		SmoothCameraFlow smooth = Obj ("smooth").AddComponent<SmoothCameraFlow> ();
 		smooth.gameObject.AddComponent<Camera> ();
 		smooth.target = Obj ("target").transform;
-		smooth.target.position = new Vector3 (740, 360, 0);
+		smooth.target.position = new Vector3 (200, 100, 0);
 		GameObject road = new GameObject ("road", typeof (MeshRenderer)), sky = new GameObject ("sky", typeof (MeshRenderer));
 		ParallaxHandler parallax = road.AddComponent<ParallaxHandler> ();
 		parallax.bg1 = parallax.bg2 = parallax.bg3 = new Material ();
@@ -500,7 +500,7 @@ public class DriveAnimationTests : GameTest
 		follow.target.transform.position = new Vector3 (200, -30, 0);
 		Engine.Run (1f);
 		Assert.Equal (new Vector3 (50, -30, 0), follow.transform.position);
-		Assert.True (smooth.transform.position.x > 0);
+		Assert.True (Vector3.Distance (new Vector3 (200, 100, 0), smooth.transform.position) < 0.1f);
 		Assert.InRange (road.renderer.material.GetTextureOffset ("_MainTex").y, 0.45f, 0.55f);
 		Assert.InRange (sky.renderer.material.GetTextureOffset ("_MainTex").y, -0.55f, -0.45f);
 		AssertNoExceptions ();

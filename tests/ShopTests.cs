@@ -172,7 +172,7 @@ public class ShopLevelSelectTests : ShopTest
 	void BuildLevelSelect ()
 	{
 		TopBar ();
-		Obj ("Camera", "MainCamera").AddComponent<Camera> ().transform.position = new Vector3 (0, 0, -10);
+		Obj ("Camera", "MainCamera").AddComponent<Camera> ().transform.position = new Vector3 (640, 360, -10);
 		load = Obj ("LevelSelect").AddComponent<LevelLoad> ();
 		load.Levels = new GameObject[40];
 		for (int p = 0; p < 4; p++) {

@@ -287,9 +287,15 @@ namespace UnityEngine
 		}
 		public Transform FindChild (string name) { return Find (name); }
 
+		// World = parent position + parent rotation x (parent lossy scale * local), as in Unity.
 		public Vector3 position {
-			get { return parentTr == null ? localPosition : parentTr.position + localPosition; }
-			set { localPosition = parentTr == null ? value : value - parentTr.position; }
+			get { return parentTr == null ? localPosition : parentTr.position + parentTr.rotation * Vector3.Scale (parentTr.lossyScale, localPosition); }
+			set {
+				if (parentTr == null) { localPosition = value; return; }
+				Vector3 p = Quaternion.Inverse (parentTr.rotation) * (value - parentTr.position), s = parentTr.lossyScale;
+				// a zero scale leaves that axis at 0
+				localPosition = new Vector3 (s.x == 0 ? 0 : p.x / s.x, s.y == 0 ? 0 : p.y / s.y, s.z == 0 ? 0 : p.z / s.z);
+			}
 		}
 		public Quaternion rotation {
 			get { return parentTr == null ? localRotation : parentTr.rotation * localRotation; }

@@ -148,7 +148,7 @@ namespace UnityEngine
 		public static void IgnoreCollision (Collider2D collider1, Collider2D collider2) { }
 	}
 
-	// Maps the screen to the world one to one.
+	// Maps the screen to the world one to one, its centre where the camera stands.
 	public class Camera : Behaviour
 	{
 		public float farClipPlane = 1000f, nearClipPlane = 0.3f;
@@ -168,10 +168,12 @@ namespace UnityEngine
 				return first;
 			}
 		}
-		public Ray ScreenPointToRay (Vector3 position) { return new Ray (new Vector3 (position.x, position.y, transform.position.z), Vector3.forward); }
-		public Vector3 ScreenToWorldPoint (Vector3 position) { return position; }
-		public Vector3 WorldToScreenPoint (Vector3 position) { return position; }
-		public Vector3 WorldToViewportPoint (Vector3 position) { return new Vector3 (position.x / Screen.width, position.y / Screen.height, position.z); }
-		public Vector3 ViewportToWorldPoint (Vector3 position) { return new Vector3 (position.x * Screen.width, position.y * Screen.height, position.z); }
+		// The world point at the screen's lower left corner: the camera stands over the screen's centre.
+		Vector3 corner { get { return new Vector3 (transform.position.x - Screen.width / 2f, transform.position.y - Screen.height / 2f, 0); } }
+		public Ray ScreenPointToRay (Vector3 position) { Vector3 p = ScreenToWorldPoint (position); return new Ray (new Vector3 (p.x, p.y, transform.position.z), Vector3.forward); }
+		public Vector3 ScreenToWorldPoint (Vector3 position) { return position + corner; }
+		public Vector3 WorldToScreenPoint (Vector3 position) { return position - corner; }
+		public Vector3 WorldToViewportPoint (Vector3 position) { Vector3 p = WorldToScreenPoint (position); return new Vector3 (p.x / Screen.width, p.y / Screen.height, p.z); }
+		public Vector3 ViewportToWorldPoint (Vector3 position) { return ScreenToWorldPoint (new Vector3 (position.x * Screen.width, position.y * Screen.height, position.z)); }
 	}
 }
