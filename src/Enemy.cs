@@ -1,8 +1,9 @@
 /*
  * An enemy of the shooter levels (tagged "enemy"). Its limbs (RagDollBodyPart, RagdollHead) are
  * bodies of the ragdoll ragDol, held by the animation while it lives. A bullet on it or on a limb
- * kills it: its walk (an iTween on its object) stops, the animation lets go and the ragdoll falls. A bubble shot kills it too, with the
- * ragdoll held still (enablePhysics(false)) inside the balloon until the balloon pops.
+ * kills it: its walk (an iTween on its object) stops, the animation lets go and the ragdoll falls.
+ * A bubble shot kills it too, with the ragdoll held still (enablePhysics(false)) inside the balloon
+ * until the balloon pops.
  */
 using UnityEngine;
 

@@ -28,8 +28,9 @@ public class CNJoystick : CNAbstractController
 			offset = offset.normalized * DragRadius;
 		}
 		transform.Find("Stick").position = stickBase.position + offset;
-		CurrentAxisValues = offset / DragRadius;
-		OnControllerMoved(offset / DragRadius);
+		Vector3 axis = offset / DragRadius;
+		CurrentAxisValues = axis;
+		OnControllerMoved(axis);
 	}
 
 	protected override void ResetControlState ()
