@@ -2,9 +2,10 @@
  * A pooled missile that chases a target object with physics impulses. launchMissile stores the
  * target, plays its audio and restarts the followShot coroutine. followShot aims each frame at the
  * target's first child, raised by 0.4 units, and adds an impulse toward it; when the target is
- * gone, the missile deactivates itself. For dummy missiles, Update plays the blast animation once,
- * when currentScale is at or below 0.046. HandleAnimationEvent then reacts to named frame events,
- * first hiding the missile and later the blast.
+ * gone, the missile deactivates itself. For dummy missiles, Update plays the blast animation once a
+ * launch, when currentScale (the distance left to the target as a share of the distance at launch)
+ * is at or below 0.046. HandleAnimationEvent then reacts to named frame events, first hiding the
+ * missile and later the blast.
  */
 using UnityEngine;
 using System.Collections;
@@ -47,6 +48,7 @@ public class AirstrikeMissileScript : MonoBehaviour
 		maxDistance = Vector3.Distance(gameObject.transform.position, TargetEnemy.transform.position);
 		
 		isLaunched = true;
+		isBlastPlayed = false;
 		// Stopping every coroutine first means a reused pooled missile never keeps an older
 		// followShot loop pushing it as well.
 		StopAllCoroutines();
@@ -55,7 +57,8 @@ public class AirstrikeMissileScript : MonoBehaviour
 	void Update ()
 	{
 		if (isLaunched) {
-						if (isDummyMissile)
+						if (isDummyMissile) {
+								currentScale = Vector3.Distance (gameObject.transform.position, TargetEnemy.transform.position) / maxDistance;
 								if (currentScale <= 0.046 && !isBlastPlayed) {
 										if (audio != null) {
 												audio.Play ();
@@ -67,6 +70,7 @@ public class AirstrikeMissileScript : MonoBehaviour
 										// any handler set earlier on BlastAnim.
 										BlastAnim.AnimationEventTriggered = HandleAnimationEvent;
 								}
+						}
 		}
 		
 	}

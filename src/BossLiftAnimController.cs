@@ -114,6 +114,8 @@ public class BossLiftAnimController : MonoBehaviour
         for (int i = 0; i < gameObjsToMov.Length; i++)
         {
             gameObjToMov = gameObjsToMov[i];
+            // Each object's completion hands that object back to OnAnimComplete.
+            data["oncompleteparams"] = gameObjToMov;
             switch (animType)
             {
                 case AnimationType.MoveTo:
@@ -131,9 +133,9 @@ public class BossLiftAnimController : MonoBehaviour
         }
     }
     
-    void OnAnimComplete()
+    void OnAnimComplete(GameObject movedObj)
     {
-
+        gameObjToMov = movedObj;
         StartCoroutine(animRoutine());
 
     }

@@ -46,7 +46,6 @@ public class CarStoreHandler : MonoBehaviour {
 		carsArray[3] = Constant.Cars.LaserCar;
 		carsArray[4] = Constant.Cars.BlastCar;
 		GameObject.Find("TopBar").GetComponent<TopBarScript>().setTextValue();
-		PreferenceManager.SetIsLevelComplete(Constant.CURRENT_EPISODE, 11, true);
 		unlockCarsBasedOnLevels();
 		carType = Constant.selectedCarType;
 		updateStoreData();

@@ -89,7 +89,7 @@ public static class CarUpgradesConstants  {
 	public static readonly int[] fireAttackValue={4,6,8,10,12,14,16,18,20,22 };
 
 	public static readonly float[] sideWeaponRateOfFire={0.14f,0.13f,0.12f,0.11f,0.10f,0.09f,0.08f,0.07f,0.06f,0.05f};
-	public static readonly float[] turretsRateOfFire={0.2f,0.19f,0.18f,0.17f,0.16f,0.15f,0.14f,0.13f,0.12f,0.011f}; 
+	public static readonly float[] turretsRateOfFire={0.2f,0.19f,0.18f,0.17f,0.16f,0.15f,0.14f,0.13f,0.12f,0.11f}; 
 
 	public static readonly Color32[] fireColorValue={
 

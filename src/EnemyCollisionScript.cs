@@ -21,9 +21,9 @@ public class EnemyCollisionScript : MonoBehaviour
 
     public IEnumerator DisableColliderForTime(float time)
     {
-        gameObject.collider.enabled = false;
+        gameObject.collider2D.enabled = false;
         yield return new WaitForSeconds(time);
-        gameObject.collider.enabled = true;
+        gameObject.collider2D.enabled = true;
     }
 
     private void OnTriggerEnter2D(Collider2D collider)

@@ -217,7 +217,7 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 
 	float getSpawnDelta() {
 		if (spawnCount != 0) {
-			if (spawnCount % countToSpawnCommulative == 0 && swarmCount <= commulativeEnemySpawnCount) {
+			if (spawnCount % countToSpawnCommulative == 0 && swarmCount < commulativeEnemySpawnCount) {
 				swarmCount ++;
 				timeToSpawn = 0;
 				return 0;

@@ -16,7 +16,7 @@ public class HardlesSpawner : MonoBehaviour {
 	public void showHardle(GameObject Obj)
 	{
 		pos = Obj.transform.localPosition;
-		int i = Random.Range(0,2);
+		int i = Random.Range(0,3);
 		onHardleSelection(i);
 	}
 

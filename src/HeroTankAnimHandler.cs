@@ -108,7 +108,9 @@ public class HeroTankAnimHandler : MonoBehaviour {
 				switch(animType){
 				case AnimationType.MoveTo:
 					iTween.MoveTo(go, map);
-					StartCoroutine(ObjectMoveBackAnimation());
+					// One back-and-restart a round, however many objects move.
+					if(i == 0)
+						StartCoroutine(ObjectMoveBackAnimation());
 		
 					break;
 					

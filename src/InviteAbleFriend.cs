@@ -42,7 +42,7 @@ public class InviteAbleFriend : MonoBehaviour
     {
         string[] x = { mProfile.Id };
         Debug.LogError(mProfile.Id);
-        FB.AppRequest("Hey Check This Game", null, null, null, string.Empty, string.Empty, result =>
+        FB.AppRequest("Hey Check This Game", null, null, x, string.Empty, string.Empty, result =>
         {
             Debug.LogError(result.Text);
         });

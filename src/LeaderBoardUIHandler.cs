@@ -48,7 +48,7 @@ public class LeaderBoardUIHandler : MonoBehaviour {
 
 		string[] invite = {mProfile.Id};
 		Debug.LogError(mProfile.Id);
-		FB.AppRequest("Hey Check This Game",null,null,null,string.Empty,string.Empty,delegate(FBResult result) {Debug.LogError(result.Text);});
+		FB.AppRequest("Hey Check This Game",null,null,invite,string.Empty,string.Empty,delegate(FBResult result) {Debug.LogError(result.Text);});
 		PlayerPrefs.SetString("inv1",mProfile.Id);
 	}
 }

@@ -53,6 +53,7 @@ public class LiftTestScript : MonoBehaviour {
 			if(isLiftBasedLevel){
 				objectToMove.GetComponent<Rigidbody2D>().isKinematic = false;
 				objectToMove.GetComponent<BoxCollider2D>().enabled = true;
+				this.transform.gameObject.GetComponent<BoxCollider2D>().enabled = true;
 				if(Constant.AliveEnemyCount == 0 && !stopAnim){
 					objectToMove.GetComponent<Rigidbody2D>().isKinematic = true;
 					objectToMove.GetComponent<BoxCollider2D>().enabled = false;

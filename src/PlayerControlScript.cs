@@ -390,6 +390,7 @@ public class PlayerControlScript : TouchHandler
             if (GPScript.getTotalEnemies()!=0)
             {
                 this.CancelInvoke("checkLevelFail");
+                mHud.showLevelFailPanel();
             }
         }
     }

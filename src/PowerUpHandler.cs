@@ -47,7 +47,7 @@ public class PowerUpHandler : MonoBehaviour {
 	public void checkAndCalulatePowerUpProbability(Vector3 powerUpPos){
 		powerUpPosition = powerUpPos;
 		Constant.PowerUpType powerUp = getPowerUp();
-		showPowerUp();
+		onPowerUpRecieved(powerUp);
 
 	}
 

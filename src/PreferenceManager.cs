@@ -360,7 +360,7 @@ public class PreferenceManager  {
         int grenade = PlayerPrefs.GetInt (SharedPreference.GAME_GRENADE, -1);
 
         if (grenade == -1) {
-            return GetGameCoins();
+            return 0;
         }
         return grenade;
     }
@@ -480,7 +480,7 @@ public class PreferenceManager  {
     }
     /*****************Current Level   *****************/
     public static void setLevelNumber(int lvlNumber) {
-        PlayerPrefs.SetInt ("Level_Number"+lvlNumber, 1);
+        PlayerPrefs.SetInt ("Level_Number", lvlNumber);
     }
     public static int getLevelNumber(){
         return PlayerPrefs.GetInt ("Level_Number", 1);

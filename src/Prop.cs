@@ -59,7 +59,7 @@ public class Prop : MonoBehaviour
 		if (firHitIndex % 1 == 0) {
 			isFireEffect = false;
 			firHitIndex = 0;
-			this.gameObject.GetComponent<tk2dSprite> ().color = HitEffectColor;
+			this.gameObject.GetComponent<tk2dSprite> ().color = Color.white;
 		}
 	}
 	

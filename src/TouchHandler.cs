@@ -136,8 +136,8 @@ public abstract class TouchHandler : MonoBehaviour {
 		}
 		else if(!Input.GetMouseButton(0)){
 			if(touchStarted || touchIsMoving){
-				ResetAllVarOnTouchEnd();
 				OnTouchEnd(currMousePos, duration, touchType);
+				ResetAllVarOnTouchEnd();
 			}
 		}
 	}

@@ -4,7 +4,7 @@
  * objects under a screen point. A press records its start position and time. While the button is
  * held, each frame works out the movement since the previous frame and the time held, and checks
  * once per press whether the pointer stayed near its start long enough to count as a long press.
- * Releasing clears the per-press state and then reports the end.
+ * Releasing reports the end and then clears the per-press state.
  */
 using UnityEngine;
 
@@ -107,7 +107,7 @@ public abstract class TouchHandlerLeft : MonoBehaviour
 			
 			// Returns every object hit, or null rather than an empty array when nothing is hit or
 			// no camera is set.
-			hit = Physics.RaycastAll(tapPosition,Vector3.forward,cam.far);
+			hit = Physics.RaycastAll(cam.ScreenPointToRay(tapPosition),cam.far);
 			
 			if(hit.Length > 0)
 			{
@@ -179,10 +179,10 @@ public abstract class TouchHandlerLeft : MonoBehaviour
 		// end	
 		else if (!Input.GetMouseButton (0)) {
 			if (touchStarted || touchIsMoving) {				
-				// State is cleared on the first frame the button is up, so OnTouchEnd fires once
-				// per press.
-				ResetAllVarOnTouchEnd ();
+				// OnTouchEnd gets the press's own type; the state is then cleared on the first
+				// frame the button is up, so OnTouchEnd fires once per press.
 				OnTouchEnd (currMousePos, duration, touchType);
+				ResetAllVarOnTouchEnd ();
 			}
 		}
 	}

@@ -244,6 +244,71 @@ public class DriveGameplayTests : DriveTest
 		AssertNoExceptions ();
 	}
 
+	// A swarm (3 or 4 units at once) ends in a pause of 4.6 s, longer than any gap between single
+	// units; the swarms come again and again, each with its pause.
+	[Fact]
+	public void SpawnerSendsSwarmsAgainAfterEachPause ()
+	{
+		BuildGameplay (40, 1f);
+		int pauses = 0, last = 0;
+		float lastTime = 0;
+		for (int frame = 0; frame < 6000 && Constant.spawnedEnemyCount < 40; frame++) {
+			Engine.Step ();
+			if (Constant.spawnedEnemyCount > last) {
+				pauses += last > 0 && Time.time - lastTime >= 4.6f ? 1 : 0;
+				last = Constant.spawnedEnemyCount;
+				lastTime = Time.time;
+			}
+		}
+		Assert.True (pauses >= 3, pauses + " pauses");
+		AssertNoExceptions ();
+	}
+
+	// Turrets at level 9 fire the main gun every 0.11 s.
+	[Fact]
+	public void TopTurretsFireEveryElevenHundredths ()
+	{
+		PreferenceManager.setUpgradeLevel (Constant.Cars.SimpleCar, Constant.UpgradesType.TURRETS, 9);
+		BuildGameplay ();
+		player.isFireEnable = true;
+		Engine.Run (0.5f);
+		Assert.Equal (5, FireXs ().Count (x => x == -3));
+	}
+
+	// A hurdle is any of the three kinds; a spawned enemy car's collider is off for its first second;
+	// a hit prop flashes and gets its own colour back.
+	[Fact]
+	public void HurdlesComeInThreeKindsEnemiesSpawnUntouchableAndPropsFlashOnHit ()
+	{
+		BuildGameplay ();
+		for (int i = 1; i <= 3; i++)
+			Prefab (i + "_Hurdle");
+		HardlesSpawner hardles = Obj ("Hardles").AddComponent<HardlesSpawner> ();
+		for (int i = 0; i < 60; i++)
+			hardles.showHardle (spawner.gameObject);
+		Assert.True (Count ("3_Hurdle(Clone)") > 0);
+
+		GameObject enemy = Obj ("enemyCar", "enemy");
+		enemy.AddComponent<BoxCollider2D> ();
+		enemy.AddComponent<EnemyCollisionScript> ();
+		Engine.Step ();
+		Assert.False (enemy.collider2D.enabled);
+		Engine.Run (1f);
+		Assert.True (enemy.collider2D.enabled);
+
+		GameObject go = Obj ("prop");
+		tk2dSprite sprite = go.AddComponent<tk2dSprite> ();
+		Prop prop = go.AddComponent<Prop> ();
+		prop.MaxY = -1000;
+		prop.EnemyHealth = 100;
+		prop.HitEffectColor = Color.red;
+		Engine.Step ();
+		prop.updateHealth (10);
+		Engine.Step ();
+		Assert.Equal (Color.white, sprite.color);
+		AssertNoExceptions ();
+	}
+
 	// An enemy has 100 health plus the level's increase; the main weapon does 4 at level 0 and 22 at
 	// level 9. Ramming an enemy costs it 5 and the player its damage.
 	[Fact]
@@ -271,14 +336,20 @@ public class DriveGameplayTests : DriveTest
 // repair star work.
 public class DrivePowerUpTests : DriveTest
 {
-	void BuildWithPowerUps ()
+	// The power-up handler's weights (magnet, double score, double fire, repair), when given.
+	PowerUpHandler BuildWithPowerUps (params float[] weights)
 	{
 		BuildGameplay ();
 		Prefab ("DoubleFire", null, "fire").AddComponent<DoubleFireHandler> ();
 		Prefab ("DoubleScores", null, "scores").AddComponent<DoubleScoreHandler> ();
 		Prefab ("Magnet", null, "magnet").AddComponent<MagnetHandler> ();
 		Prefab ("BonusStar", null, "star").AddComponent<BonusStarHandler> ();
+		PowerUpHandler handler = GameObject.Find ("PowerUpHandler").GetComponent<PowerUpHandler> ();
+		string[] names = { "MangetProbability", "doubleScoreProbility", "doubleFireProbablity", "bonusProbabilty" };
+		for (int i = 0; i < weights.Length; i++)
+			typeof (PowerUpHandler).GetField (names[i], BindingFlags.Instance | BindingFlags.NonPublic).SetValue (handler, weights[i]);
 		Engine.Step ();
+		return handler;
 	}
 
 	static int PowerUps ()
@@ -320,6 +391,17 @@ public class DrivePowerUpTests : DriveTest
 		Vector3 coin = Engine.Roots.Last (g => g.name == "Coins(Clone)").transform.position;
 		Assert.True (coin.x == 0 && coin.y < -60);
 		AssertNoExceptions ();
+	}
+
+	// The drop is the weighted choice: with all weight on double score, double score drops.
+	[Fact]
+	public void DropFollowsThePowerUpWeights ()
+	{
+		PowerUpHandler handler = BuildWithPowerUps (0, 1, 0, 0);
+		Random.seed = 7;
+		for (int i = 0; i < 2; i++)
+			handler.checkAndCalulatePowerUpProbability (Vector3.zero);
+		Assert.Equal (2, Count ("DoubleScores(Clone)"));
 	}
 
 	// Every fifth kill drops one power-up, none in between.
@@ -458,6 +540,50 @@ public class DriveAnimationTests : GameTest
 		Assert.Equal (128f, third.transform.position.x, 3);
 		mover.gameObject.SetActive (false);
 		Assert.Equal (Vector3.zero, mover.transform.localPosition);
+		AssertNoExceptions ();
+	}
+
+	// A boss carried by two lifts leaves each lift behind as it stops; a hero tank moving two objects
+	// goes up and down once a round, for its ten rounds.
+	[Fact]
+	public void LiftBossAndHeroTankHandleEachMovedObjectOnce ()
+	{
+		GameObject boss = Obj ("boss");
+		boss.AddComponent<Enemy> ();
+		BossLiftAnimController lift = boss.AddComponent<BossLiftAnimController> ();
+		lift.animType = BossLiftAnimController.AnimationType.MoveBy;
+		lift.considerY = BossLiftAnimController.ConsiderY.Yes;
+		lift.movVector = new Vector3 (0, 0.1f, 0);
+		lift.timeToMove = 1;
+		lift.time = 60;
+		lift.enemy = Obj ("bossBody");
+		Obj ("dummy", null, lift.enemy);
+		Obj ("Global_CTRL", null, lift.enemy);
+		lift.gameObjsToMov = new[] { Obj ("platform1"), Obj ("platform2") };
+		foreach (GameObject platform in lift.gameObjsToMov) {
+			platform.AddComponent<BoxCollider2D> ().enabled = false;
+			Obj ("Lift", null, platform).AddComponent<BoxCollider2D> ();
+		}
+		HeroTankAnimHandler tank = Obj ("tank").AddComponent<HeroTankAnimHandler> ();
+		tank.animType = HeroTankAnimHandler.AnimationType.MoveTo;
+		tank.considerY = HeroTankAnimHandler.ConsiderY.Yes;
+		tank.movVector = new Vector3 (0, 0.5f, 0);
+		tank.totalTime = 3;
+		tank.timeToWait = 1;
+		tank.gameObjsToMov = new[] { tank.gameObject, Obj ("escort") };
+		Engine.Run (1.5f);
+		foreach (GameObject platform in lift.gameObjsToMov) {
+			Assert.Null (platform.transform.Find ("Lift"));
+			Assert.True (platform.GetComponent<BoxCollider2D> ().enabled);
+		}
+		Engine.Run (28f);
+		float low = float.MaxValue, high = float.MinValue;
+		for (int i = 0; i < 240; i++) {
+			Engine.Step ();
+			low = Mathf.Min (low, tank.transform.position.y);
+			high = Mathf.Max (high, tank.transform.position.y);
+		}
+		Assert.Equal (new[] { -360f, 360f }, new[] { low, high });
 		AssertNoExceptions ();
 	}
 

@@ -220,6 +220,7 @@ public class MenuProgressTests : MenuTest
 			PreferenceManager.setPlayerScore (900);
 			PreferenceManager.setCurrentLevel ();
 			PreferenceManager.setPlayedLevel ();
+			PreferenceManager.setLevelNumber (7);
 			PreferenceManager.setFuelValue (0.25f);
 			PreferenceManager.setGameCloseTime ();
 
@@ -238,6 +239,7 @@ public class MenuProgressTests : MenuTest
 			Assert.Equal (900, PreferenceManager.getPlayerScore ());
 			Assert.Equal (2, PreferenceManager.getCurrentLevel ());
 			Assert.Equal (1, PreferenceManager.getPlayedLevels ());
+			Assert.Equal (7, PreferenceManager.getLevelNumber ());
 			Assert.Equal (0.25f, PreferenceManager.getFuelValue ());
 			Assert.InRange ((DateTime.Now - PreferenceManager.getGameCloseTime ()).TotalSeconds, 0, 5);
 		} finally {
@@ -280,6 +282,10 @@ public class MenuProgressTests : MenuTest
 		PlayerPrefs.SetInt ("TOTAL_PLAYED_LEVELS", 5);
 		PreferenceManager.setPlayedLevel ();
 		Assert.Equal (6, PreferenceManager.getPlayedLevels ());
+		// no grenades stored: none, whatever the coins; added ones count from there
+		Assert.Equal (0, PreferenceManager.GetGrenadeCount ());
+		PreferenceManager.addGrenadeCount (3);
+		Assert.Equal (3, PreferenceManager.GetGrenadeCount ());
 	}
 }
 

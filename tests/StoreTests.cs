@@ -138,6 +138,8 @@ public class StoreCarTests : StoreTest
 		PreferenceManager.setPurchasedCarItem (Constant.Cars.MissileCar);
 		PreferenceManager.setUpgradeLevel (Constant.Cars.MissileCar, Constant.UpgradesType.TURRETS, 2);
 		LoadCarStore ();
+		// opening the store leaves the level progress as it was
+		Assert.False (PreferenceManager.GetIsLevelComplete (Constant.CURRENT_EPISODE, 11));
 		Assert.Equal ("RedCar1(Clone)", ShownCar ());
 		Assert.Equal (3, Filled (store.mainWeaponProgressBar));
 		Assert.False (store.upButton.activeSelf);

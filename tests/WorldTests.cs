@@ -185,6 +185,9 @@ public class WorldObjectsTests : WorldTest
 		ride.endPos.localPosition = new Vector3 (0, 300, 0);
 		ride.startPos = Obj ("bottom").transform;
 		Engine.Step ();
+		// stepped on while a zombie lives: the lift stays solid under the hero and waits
+		Hit (lift, hero);
+		Assert.True (lift.GetComponent<BoxCollider2D> ().enabled && hero.GetComponent<BoxCollider2D> ().enabled);
 		Hit (zombie.gameObject, Bullet ());
 		Engine.Run (1.2f);
 		Assert.Equal ("0", zombies.text);
@@ -214,6 +217,37 @@ public class WorldObjectsTests : WorldTest
 		target.SetActive (false);
 		Engine.Step (2);
 		Assert.False (missile.activeSelf);
+		AssertNoExceptions ();
+	}
+
+	// A dummy airstrike missile blasts once it is within 4.6% of its distance at launch (the blast
+	// hides the missile, then itself), and so again when the pool launches it once more.
+	[Fact]
+	public void DummyAirstrikeMissileBlastsNearItsTargetOnEveryLaunch ()
+	{
+		GameObject target = Obj ("target");
+		Obj ("body", null, target);
+		GameObject missile = Obj ("missile");
+		missile.AddComponent<AudioSource> ();
+		missile.AddComponent<Rigidbody2D> ();
+		AirstrikeMissileScript strike = missile.AddComponent<AirstrikeMissileScript> ();
+		strike.BlastAnim = Obj ("blast", null, missile).AddComponent<tk2dSpriteAnimator> ();
+		strike.BlastAnim.Library.Add (new tk2dSpriteAnimationClip {
+			frames = new[] { new tk2dSpriteAnimationFrame { eventInfo = "DisbleRenderOfParent" }, new tk2dSpriteAnimationFrame { eventInfo = "AnimationEnded" } }
+		});
+		strike.BlastAnim.gameObject.SetActive (false);
+		for (int launch = 0; launch < 2; launch++) {
+			missile.SetActive (true);
+			missile.transform.position = new Vector3 (0, -500, 0);
+			strike.launchMissile (target, true);
+			Engine.Step ();
+			Assert.False (strike.BlastAnim.gameObject.activeSelf);
+			missile.transform.position = new Vector3 (0, -20, 0);
+			Engine.Step ();
+			Assert.True (strike.BlastAnim.gameObject.activeSelf);
+			Engine.Run (0.2f);
+			Assert.False (missile.activeSelf || strike.BlastAnim.gameObject.activeSelf);
+		}
 		AssertNoExceptions ();
 	}
 
@@ -399,8 +433,10 @@ public class WorldSocialTests : WorldTest
 		Engine.Run (0.5f);
 		InviteAbleFriend friend = menu.fbHandlerScript.GetComponentInChildren<InviteAbleFriend> ();
 		Assert.Equal ("f1", friend.name.text);
+		FB.Invited.Clear ();
 		friend.SendMessage ("InvitePressed");
 		Assert.Single (FB.Requests);
+		Assert.Equal (new[] { "f1" }, FB.Invited);
 		int coins = PreferenceManager.GetGameCoins ();
 		FB.FriendScores["f1"] = 300;
 		for (int i = 0; i < 2; i++) {
@@ -410,6 +446,10 @@ public class WorldSocialTests : WorldTest
 			Assert.Equal (i == 0, congratulation.activeSelf);
 			menu.SendMessage ("closeButtonAction");
 		}
+		// the invite on the friend's leaderboard row goes to that friend
+		FB.Invited.Clear ();
+		menu.leadboardHandlerScript.GetComponentInChildren<LeaderBoardUIHandler> ().SendMessage ("InvitePressed");
+		Assert.Equal (new[] { "f1" }, FB.Invited);
 		// shown again, not added twice: the friend's row alone (the player posted no score)
 		Assert.Equal (1, menu.leadboardHandlerScript.autoScrollableArea.ContentLayoutContainer.ItemCount);
 		AssertNoExceptions ();
@@ -468,6 +508,46 @@ public class WorldHelperTests : WorldTest
 		stranger.Recycle ();
 		Engine.Step ();
 		Assert.True (stranger == null);
+	}
+
+	class TouchProbe : TouchHandler
+	{
+		public ScreenTouchType ended;
+		protected override void OnTouchStart (Vector3 tapPositon, ScreenTouchType touchType) { }
+		protected override void OnTouchMoved (Vector3 tapPosition, Vector3 deltaMove, float duration, ScreenTouchType touchType) { }
+		protected override void OnTouchEnd (Vector3 tapPosition, float duration, ScreenTouchType touchType) { ended = touchType; }
+	}
+
+	class LeftTouchProbe : TouchHandlerLeft
+	{
+		public ScreenTouchType ended;
+		protected override void OnTouchStart (Vector3 tapPositon, ScreenTouchType touchType) { }
+		protected override void OnTouchMoved (Vector3 tapPosition, Vector3 deltaMove, float duration, ScreenTouchType touchType) { }
+		protected override void OnTouchEnd (Vector3 tapPosition, float duration, ScreenTouchType touchType) { ended = touchType; }
+	}
+
+	// Both touch handlers end a long press as a long press; the left one finds the objects under a
+	// tap through its camera (here over the world's origin).
+	[Fact]
+	public void TouchHandlersEndALongPressAsLongAndFindObjectsUnderATap ()
+	{
+		TouchProbe touch = Obj ("touch").AddComponent<TouchProbe> ();
+		LeftTouchProbe left = Obj ("left").AddComponent<LeftTouchProbe> ();
+		for (int i = 0; i < 120; i++) {
+			Engine.Mouse (true, new Vector3 (100, 100, 0));
+			Engine.Step ();
+		}
+		Engine.Mouse (false, new Vector3 (100, 100, 0));
+		Engine.Step ();
+		Assert.Equal (TouchHandler.ScreenTouchType.TouchLong, touch.ended);
+		Assert.Equal (TouchHandlerLeft.ScreenTouchType.TouchLong, left.ended);
+
+		left.Cam = Obj ("camera").AddComponent<Camera> ();
+		left.Cam.transform.position = new Vector3 (0, 0, -10);
+		GameObject button = Obj ("button");
+		button.AddComponent<BoxCollider> ().size = new Vector3 (100, 100, 1);
+		Assert.Equal (new[] { button }, left.GetTouchedGameObjs (new Vector3 (640, 360, 0)));
+		AssertNoExceptions ();
 	}
 
 	[Fact]

@@ -1,7 +1,8 @@
 // Stands in for iTween (the tweening asset): a small working replacement written from the game's calls.
-// Each tween is an iTween component on the moved object. Update advances it by Time.deltaTime (after
-// "delay"); at the end it sets the exact target, sends "oncomplete" to "oncompletetarget" (default the
-// moved object) and destroys itself. looptype pingPong goes back and forth for ever (no oncomplete).
+// Each tween is an iTween component on the moved object, with its own copy of the arguments. Update
+// advances it by Time.deltaTime (after "delay"); at the end it sets the exact target, sends "oncomplete"
+// (with "oncompleteparams" when given) to "oncompletetarget" (default the moved object) and destroys
+// itself. looptype pingPong goes back and forth for ever (no oncomplete).
 // Easing: easeOutCubic; any other ease type (and the default) runs linear. A new tween of the same kind
 // (move, scale, rotate) on an object replaces the running one.
 using System;
@@ -67,7 +68,7 @@ public class iTween : MonoBehaviour
 		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.type = type;
-		tween.args = args;
+		tween.args = (Hashtable)args.Clone();
 		if (args.Contains("time")) tween.time = Convert.ToSingle(args["time"]);
 		if (args.Contains("delay")) tween.delay = Convert.ToSingle(args["delay"]);
 		EaseType ease;
@@ -139,7 +140,8 @@ public class iTween : MonoBehaviour
 		Destroy(this);
 		if (args.Contains("oncomplete")) {
 			GameObject target = args.Contains("oncompletetarget") ? (GameObject)args["oncompletetarget"] : gameObject;
-			target.SendMessage((string)args["oncomplete"]);
+			if (args.Contains("oncompleteparams")) target.SendMessage((string)args["oncomplete"], args["oncompleteparams"]);
+			else target.SendMessage((string)args["oncomplete"]);
 		}
 	}
 
