@@ -59,7 +59,7 @@ public class BonusStarHandler : MonoBehaviour
     
     void RemoveIT()
     {
-
+        DestroyObject(gameObject);
     }
 
     

@@ -125,7 +125,7 @@ public class BossLiftAnimController : MonoBehaviour
                     iTween.MoveBy(gameObjToMov, data);
                     break;
                 case AnimationType.ScaleTo:
-                    iTween.ScaleFrom(gameObjToMov, data);
+                    iTween.ScaleTo(gameObjToMov, data);
                     break;
                default:
                     break;

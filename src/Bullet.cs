@@ -124,7 +124,7 @@ public class Bullet : MonoBehaviour
         GameObject[] bullets = GameObject.FindGameObjectsWithTag("Bullet");
         foreach (GameObject b in bullets)
         {
-            Physics.IgnoreCollision(gameObject.collider, b.collider);
+            Physics2D.IgnoreCollision(gameObject.collider2D, b.collider2D);
 
         }
     }

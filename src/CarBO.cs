@@ -280,7 +280,7 @@ public class CarBO : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		Destroy(scoresText.GetComponent<iTween>());
 		text.GetComponent<TextMesh>().color = colorEnd;
-		Destroy(scoresText);	
+		Destroy(scoresText.gameObject);	
 		yield return new WaitForSeconds(0.02f);
 	}
 

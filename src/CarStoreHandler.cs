@@ -414,6 +414,7 @@ public class CarStoreHandler : MonoBehaviour {
 	
 	public void setStorePanelData(Constant.Cars cartype)
 	{
+		carType = cartype;
 		storeInfo.SetActive(true);
 		updateStoreData();
 	}

@@ -422,7 +422,7 @@ public class GamePlayer : MonoBehaviour
 			iTween.LoopType.none,
 			"islocal", true));
 		yield return new WaitForSeconds (0.5f);
-		Destroy (gameObject.GetComponent<iTween> ());
+		Destroy (prop.gameObject.GetComponent<iTween> ());
 		prop.isObjectCollided = false;
 	}
 }

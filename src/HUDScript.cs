@@ -280,7 +280,7 @@ public class HUDScript : MonoBehaviour {
 
 	private void ChangeGamePlayBG()
 	{
-			int random=Random.Range(1,5);
+			int random=Random.Range(1,6);
 
 			if(random==1)
 			{

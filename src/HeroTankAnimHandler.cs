@@ -119,7 +119,7 @@ public class HeroTankAnimHandler : MonoBehaviour {
 					break;
 					
 				case AnimationType.ScaleTo:
-					iTween.ScaleFrom(go, map);
+					iTween.ScaleTo(go, map);
 					break;
 					
 				  

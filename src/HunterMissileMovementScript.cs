@@ -84,14 +84,14 @@ public class HunterMissileMovementScript : MonoBehaviour {
 				TargetPlane = GameObject.FindGameObjectWithTag("enemy");
 			}
 
+			yield return new WaitForEndOfFrame();
+
 			if(TargetPlane == null)
 			{
 				gameObject.SetActive(false);
 				StopAllCoroutines();
 				yield break;
 			}
-
-			yield return new WaitForEndOfFrame();
 
 			speed += SPEED_STEP * Time.deltaTime;
 			speed = speed > MAX_SPEED ? MAX_SPEED : speed ;

@@ -70,9 +70,10 @@ public class MagnetHandler : MonoBehaviour {
 
 	IEnumerator disableMagnet()
 	{
-		while(!Constant.isGamePaused && time < powerUpTime)
+		while(time < powerUpTime)
 		{
-			time+=Time.deltaTime;
+			if(!Constant.isGamePaused)
+				time+=Time.deltaTime;
 			yield return new WaitForFixedUpdate();
 		}
 

@@ -9,12 +9,12 @@ public class MainSceenObjectRotation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		rotation = transform.localRotation.z;
+		rotation = transform.localEulerAngles.z;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		rotation += offset * intensity * Time.deltaTime;
-		transform.localRotation = Quaternion.Euler (new Vector3(transform.localRotation.x,transform.localRotation.y, rotation));
+		transform.localRotation = Quaternion.Euler (new Vector3(transform.localEulerAngles.x,transform.localEulerAngles.y, rotation));
 	}
 }

@@ -94,7 +94,7 @@ public class MoveAnimationHandler : MonoBehaviour {
 				iTween.MoveBy (gameObj, param);
 				break;
 			case AnimationType.ScaleTo:
-				iTween.ScaleFrom (gameObj, param);
+				iTween.ScaleTo (gameObj, param);
 				break;
 			}
 		}

@@ -400,8 +400,8 @@ public class PlayerControlScript : TouchHandler
         {
             foreach (GameObject bl in bullets)
             {
-                if (bullet.collider != bl.collider)
-                    Physics.IgnoreCollision(bl.collider, bullet.collider);
+                if (bullet.collider2D != bl.collider2D)
+                    Physics2D.IgnoreCollision(bl.collider2D, bullet.collider2D);
             }
         }
     }
@@ -454,7 +454,7 @@ public class PlayerControlScript : TouchHandler
         }
         hash.Add("scale", scale);
         hash.Add("time", 0.3f);
-        hash.Add("oncompletetarget", bulletsRefillButton);
+        hash.Add("oncompletetarget", gameObject);
         hash.Add("oncomplete", "onScaleUpComplete");
         hash.Add("islocal", true);
         iTween.ScaleTo(bulletsRefillButton, hash);
@@ -468,7 +468,7 @@ public class PlayerControlScript : TouchHandler
             Vector3 scale = new Vector3(1f, 1f, 1.0f);
             hash.Add("scale", scale);
             hash.Add("time", 0.2f);
-            hash.Add("oncompletetarget", bulletsRefillButton);
+            hash.Add("oncompletetarget", gameObject);
             hash.Add("oncomplete", "onScaleDownComplete");
             hash.Add("islocal", true);
             iTween.ScaleTo(bulletsRefillButton, hash);

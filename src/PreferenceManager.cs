@@ -99,11 +99,11 @@ public class PreferenceManager  {
                 return PlayerPrefs.GetInt(SharedPreference.EPISODE +EpisodeNumber, 0) == 1;
         }
         /// <summary>
-        /// Adds to the current count rather than replacing it. With nothing stored the base is -1,
-        /// so saving 3 first stores 2.
+        /// Adds to the current count rather than replacing it. With nothing stored the base is 0,
+        /// so saving 3 first stores 3.
         /// </summary>
         public static void saveHunterWeaponCount(int count) {
-            PlayerPrefs.SetInt(SharedPreference.HUNTER_WEAPON,getHunterWeaponCount()+count);
+            PlayerPrefs.SetInt(SharedPreference.HUNTER_WEAPON,PlayerPrefs.GetInt(SharedPreference.HUNTER_WEAPON, 0)+count);
         }
 	    public static int getHunterWeaponCount() {
 		      return PlayerPrefs.GetInt (SharedPreference.HUNTER_WEAPON, INITIAL_MISISLE_COUNT);
@@ -348,7 +348,7 @@ public class PreferenceManager  {
         }
     }
     public static void addFuelCount(int fuelCount) {
-        PlayerPrefs.SetInt (SharedPreference.GAME_FUEL, GetFuelCount() + fuelCount);
+        PlayerPrefs.SetInt (SharedPreference.GAME_FUEL, PlayerPrefs.GetInt (SharedPreference.GAME_FUEL, 0) + fuelCount);
     }
     public static int GetFuelCount() {
         return PlayerPrefs.GetInt (SharedPreference.GAME_FUEL, -1);

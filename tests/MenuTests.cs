@@ -286,6 +286,11 @@ public class MenuProgressTests : MenuTest
 		Assert.Equal (0, PreferenceManager.GetGrenadeCount ());
 		PreferenceManager.addGrenadeCount (3);
 		Assert.Equal (3, PreferenceManager.GetGrenadeCount ());
+		// the first hunter weapons bought and the first fuel added are all stored
+		PreferenceManager.saveHunterWeaponCount (3);
+		Assert.Equal (3, PreferenceManager.getHunterWeaponCount ());
+		PreferenceManager.addFuelCount (2);
+		Assert.Equal (2, PreferenceManager.GetFuelCount ());
 	}
 }
 

@@ -47,17 +47,6 @@ public class iTween : MonoBehaviour
 	public static void RotateTo (GameObject target, Vector3 rotation, float time) { RotateTo(target, Hash("rotation", rotation, "time", time)); }
 	public static void RotateTo (GameObject target, Hashtable args) { Launch(target, "rotateto", args); }
 
-	// The object jumps to the given scale at once and tweens back to the scale it had.
-	public static void ScaleFrom (GameObject target, Hashtable args)
-	{
-		Vector3 original = target.transform.localScale;
-		target.transform.localScale = Pick(args, "scale", original);
-		args = (Hashtable)args.Clone();
-		args.Remove("x"); args.Remove("y"); args.Remove("z");
-		args["scale"] = original;
-		Launch(target, "scaleto", args);
-	}
-
 	static void Launch (GameObject target, string type, Hashtable args)
 	{
 		foreach (iTween old in target.GetComponents<iTween>()) {
