@@ -62,9 +62,10 @@ public class DoubleScoreHandler:MonoBehaviour {
 	
 	IEnumerator disablePowerUp()
 	{
-		while(!Constant.isGamePaused && time<powerUpTime )
+		while(time<powerUpTime )
 		{
-			time=time+Time.deltaTime;
+			if(!Constant.isGamePaused)
+				time=time+Time.deltaTime;
 			yield return new WaitForFixedUpdate();
 		}
 		Constant.shouldDoubleScore=false;

@@ -312,6 +312,7 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 			count = UnityEngine.Random.Range (0, (commulativeEnemySpawnCount));
 			if (swarmCount<=SpawnPoints.Count)
 			{
+				count = swarmCount - 1;
 				return SpawnPoints [swarmCount - 1];
 			}
 			else

@@ -29,6 +29,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
             {
 				var activity = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 				activity.CallStatic("appExit",  timeToNotify * 1000, 3600*24, string.Empty, string.Empty, string.Empty);												
+				activity.Dispose();
             }
         }
 	}  
@@ -38,6 +39,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
     		using(var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity")) {
     		 		var activity = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 					activity.CallStatic("StopService");												
+					activity.Dispose();
    			 }
    		 }
    }

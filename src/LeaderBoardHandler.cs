@@ -56,6 +56,7 @@ public class LeaderBoardHandler : MonoBehaviour {
 			autoScrollableArea.ContentLayoutContainer.RemoveLayout(layout1);
 			Destroy(layout1.gameObject);
 		}
+		StopAllCoroutines();
 		StartCoroutine(AddSomeItemsAuto(fbItems));
 
 	}

@@ -146,7 +146,8 @@ public class MainMenuScript : MonoBehaviour {
 		FacebookManager.Instance.PostScore(PreferenceManager.getPlayerScore(), () => {
 			onLeaderBoardPressed();
 		}, reason => {
-
+			Debug.LogError("onFbSumbitScore" + reason);
+			onLeaderBoardPressed();
 		});
 	}
 	public void devicePauseButtonPressed(){

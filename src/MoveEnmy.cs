@@ -28,7 +28,7 @@ public class MoveEnmy : MonoBehaviour {
 		Debug.Log("transform.localPosition.x = " + transform.localPosition.x);
 		iTween.MoveTo (gameObject, iTween.Hash ("name", "Car", "position", new Vector3 (transform.localPosition.x - xRange, transform.localPosition.y, -1), "time", time, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong, "islocal", true));
 
-		iTween.RotateTo (gameObject, iTween.Hash ("rotation", new Vector3 (transform.localRotation.x, transform.localRotation.y, transform.localRotation.z - zValue), "time", time, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear, "islocal", true));
+		iTween.RotateTo (gameObject, iTween.Hash ("rotation", new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, transform.localEulerAngles.z - zValue), "time", time, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear, "islocal", true));
 		Debug.Log("angle : " + zValue);
 		yield return new WaitForSeconds(0);
 	}
