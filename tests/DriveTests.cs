@@ -158,7 +158,7 @@ public abstract class DriveTest : GameTest
 	}
 }
 
-// J15: the equipped car with its upgrades, drag to steer and fire, an enemy spawned, shot and
+// Car gameplay: the equipped car with its upgrades, drag to steer and fire, an enemy spawned, shot and
 // exploded, its coin picked up, enemy fire and a health drop, then a hurdle ends the run in the result.
 public class DriveGameplayTests : DriveTest
 {
@@ -332,7 +332,7 @@ public class DriveGameplayTests : DriveTest
 	}
 }
 
-// J16: a power-up drops on the fifth kill; picked up, double fire, double score, magnet and the
+// Power-ups: a power-up drops on the fifth kill; picked up, double fire, double score, magnet and the
 // repair star work.
 public class DrivePowerUpTests : DriveTest
 {
@@ -440,7 +440,7 @@ public class DrivePowerUpTests : DriveTest
 	}
 }
 
-// J17: the pause button freezes play (distance, shots, enemies, tweens) and resume goes on; the
+// Pause: the pause button freezes play (distance, shots, enemies, tweens) and resume goes on; the
 // in-play coins/gems dialog pauses the same way and closes or opens the store.
 public class DrivePauseTests : DriveTest
 {
@@ -483,7 +483,7 @@ public class DrivePauseTests : DriveTest
 	}
 }
 
-// J27: the tween, rotation, camera and parallax scripts really move their objects.
+// Animations: the tween, rotation, camera and parallax scripts really move their objects.
 public class DriveAnimationTests : GameTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Shared by the menu jobs: the start's scenes (example/GameScenes) up to the main menu, the device back key.
+// Shared by the menu tests: the start's scenes (example/GameScenes) up to the main menu, the device back key.
 public abstract class MenuTest : GameTest
 {
 	protected const string Board = "{\"data\":[{\"user\":{\"id\":\"7\",\"name\":\"Ann\"},\"score\":120}]}";
@@ -28,7 +28,7 @@ public abstract class MenuTest : GameTest
 	}
 }
 
-// J2 main menu.
+// Main menu.
 public class MenuMainTests : MenuTest
 {
 	[Fact]
@@ -93,7 +93,7 @@ public class MenuMainTests : MenuTest
 	}
 }
 
-// J3 device back key, per scene.
+// Device back key, per scene.
 public class MenuBackKeyTests : MenuTest
 {
 	static void BuildGameplay ()
@@ -193,7 +193,7 @@ public class MenuBackKeyTests : MenuTest
 	}
 }
 
-// J4 saved progress (PreferenceManager).
+// Saved progress (PreferenceManager).
 public class MenuProgressTests : MenuTest
 {
 	[Fact]
@@ -294,7 +294,7 @@ public class MenuProgressTests : MenuTest
 	}
 }
 
-// J5 fuel.
+// Fuel.
 public class MenuFuelTests : MenuTest
 {
 	[Fact]
@@ -357,7 +357,7 @@ public class MenuFuelTests : MenuTest
 	}
 }
 
-// J6 top bar.
+// Top bar.
 public class MenuTopBarTests : MenuTest
 {
 	[Fact]

@@ -8,7 +8,7 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-// The shops: in-app store (J12), level select (J13), gun store (J14) and ads (J26).
+// The shops: in-app store, level select, gun store and ads.
 public abstract class ShopTest : GameTest
 {
 	/// <summary>The splash's persistent fuel manager, in-app handler and Upsight manager, with the fuel the main menu fills on a first run.</summary>
@@ -23,7 +23,7 @@ public abstract class ShopTest : GameTest
 		Engine.Step ();
 	}
 
-	/// <summary>Empty scenes the jobs load.</summary>
+	/// <summary>Empty scenes the tests load.</summary>
 	protected static void Scenes (params string[] names)
 	{
 		foreach (string name in names)
@@ -105,7 +105,7 @@ public class ShopInAppTests : ShopTest
 		AssertNoExceptions ();
 	}
 
-	// Rule: a paid pack credits what its button shows; paid ad removal removes ads (billing paid in test only).
+	// A paid pack credits what its button shows; paid ad removal removes ads (billing paid in test only).
 	[Fact]
 	public void PaidPacksCreditTheAmountsTheyShow ()
 	{
@@ -241,7 +241,7 @@ public class ShopLevelSelectTests : ShopTest
 		AssertNoExceptions ();
 	}
 
-	// Rule: a level shows open with its stars once unlocked; the first play of level 1 uses fuel and
+	// A level shows open with its stars once unlocked; the first play of level 1 uses fuel and
 	// starts it, later presses open the upgrade scene; the first page shown is the one with the newest level.
 	[Fact]
 	public void UnlockedLevelsShowStarsAndDecideWhereAPressGoes ()
@@ -317,7 +317,7 @@ public class ShopGunStoreTests : ShopTest
 		AssertNoExceptions ();
 	}
 
-	// Rule: a gun costs its price in gold, at most what is left; a refill costs 10 gold when fuel is
+	// A gun costs its price in gold, at most what is left; a refill costs 10 gold when fuel is
 	// below one level's worth (0.1), and the gold it spends is no longer there for guns.
 	[Fact]
 	public void GoldPaysGunsAndEnergyUpToWhatIsLeft ()

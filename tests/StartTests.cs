@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 start: the splash waits one second, then loads the main menu; the persistent objects survive.
+// Start: the splash waits one second, then loads the main menu; the persistent objects survive.
 public class StartTests : GameTest
 {
 	[Fact]

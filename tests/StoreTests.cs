@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J7-J11: the car store scene as its scripts look it up (car store tagged WeaponStoreHandler, its
+// The car store scene as its scripts look it up (car store tagged WeaponStoreHandler, its
 // panels, the car panel prefab tagged car1, the car prefabs tagged PaintShopCar), top bar, billing.
 public abstract class StoreTest : GameTest
 {
@@ -130,7 +130,6 @@ public abstract class StoreTest : GameTest
 
 public class StoreCarTests : StoreTest
 {
-	// J7
 	[Fact]
 	public void BrowsingShowsLockedCarsUnlockLevelAndOwnedCarsWithUpgradeBars ()
 	{
@@ -161,7 +160,6 @@ public class StoreCarTests : StoreTest
 		AssertNoExceptions ();
 	}
 
-	// J8
 	[Fact]
 	public void BuyingCarTakesGemsAndShortOfGemsTheGemPackPurchaseIsRefused ()
 	{
@@ -192,7 +190,7 @@ public class StoreCarTests : StoreTest
 		AssertNoExceptions ();
 	}
 
-	// Rule: a car is locked below its unlock level (10, 20, 30, 40), then costs 100 gems per place;
+	// A car is locked below its unlock level (10, 20, 30, 40), then costs 100 gems per place;
 	// the gem pack offered covers the price (cce0002 up to 200, cce0003 up to 450).
 	[Fact]
 	public void CarUnlockLevelsPricesAndGemPacks ()
@@ -218,7 +216,6 @@ public class StoreCarTests : StoreTest
 
 public class StoreUpgradeTests : StoreTest
 {
-	// J9
 	[Fact]
 	public void WeaponsAndArmorCostCoinsSideWeaponsAndTurretsCostGems ()
 	{
@@ -260,7 +257,7 @@ public class StoreUpgradeTests : StoreTest
 		AssertNoExceptions ();
 	}
 
-	// Rule: the price at level n is (n + 1) * 100; an upgrade stops at level 9, where 1000 is shown.
+	// The price at level n is (n + 1) * 100; an upgrade stops at level 9, where 1000 is shown.
 	[Fact]
 	public void UpgradePricesRiseByHundredAndStopAtLevelNine ()
 	{
@@ -287,7 +284,6 @@ public class StoreUpgradeTests : StoreTest
 
 public class StorePaintTests : StoreTest
 {
-	// J10
 	[Fact]
 	public void PaintBoughtWithGemsIsEquippedAndGameplayStarts ()
 	{
@@ -315,7 +311,7 @@ public class StorePaintTests : StoreTest
 		AssertNoExceptions ();
 	}
 
-	// Rule: each car's first colour is owned from its unlock level (Magnet 3 at 10, Missile 5 at 20,
+	// Each car's first colour is owned from its unlock level (Magnet 3 at 10, Missile 5 at 20,
 	// Laser 2 at 30, Blast 2 at 40); the simple car's colour 1 always.
 	[Fact]
 	public void ColoursOwnedByLevel ()
@@ -360,7 +356,6 @@ public class StorePickUpTests : StoreTest
 		GameObject.Find ("WeaponStore").SendMessage ("PickUpButtonPressed");
 	}
 
-	// J11
 	[Fact]
 	public void PickUpUpgradesCostCoins ()
 	{
@@ -386,7 +381,7 @@ public class StorePickUpTests : StoreTest
 		AssertNoExceptions ();
 	}
 
-	// Rule: pick-ups start at level 1 and cost 500 per level; they stop at level 8, the last price
+	// Pick-ups start at level 1 and cost 500 per level; they stop at level 8, the last price
 	// of their table (the double-coins table has nine places).
 	[Fact]
 	public void PickUpLevelsStopAtTheLastPrice ()

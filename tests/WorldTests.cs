@@ -4,7 +4,7 @@ using Facebook;
 using UnityEngine;
 using Xunit;
 
-// J22-J25, J28: the shooter level's objects, tutorials, social, achievements and the helpers they rest on.
+// The shooter level's objects, tutorials, social, achievements and the helpers they rest on.
 public abstract class WorldTest : GameTest
 {
 	protected GameplayScript level;
@@ -12,7 +12,7 @@ public abstract class WorldTest : GameTest
 	protected TextMesh zombies;
 
 	// A shooter level's root and the HUD parts its objects reach (panels, zombie count, the buttons
-	// they switch off). HUDScript's own start-up (guns, music, ads) is the HUD job's: it stays off,
+	// they switch off). HUDScript's own start-up (guns, music, ads) is the HUD tests' part: it stays off,
 	// with what its Start would find put in place.
 	protected void Level ()
 	{
