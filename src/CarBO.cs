@@ -142,7 +142,7 @@ public class CarBO : MonoBehaviour {
 		
 		float health = (float)EnemyHealth / MaxHealth;
 		healthBar.SetActive(true);
-		healthBar.gameObject.transform.localScale = new Vector3((float) health, 1f, 1f);
+		healthBar.gameObject.transform.localScale = new Vector3(health, 1f, 1f);
 		updateProgressBarColor(health);
 		
 		StartCoroutine(fireEffect());

@@ -12,7 +12,7 @@ public class Fire : MonoBehaviour
 	{
 		mainweaponUpgradeLevel=PreferenceManager.getUpgradeLevel(Constant.selectedCarType,Constant.UpgradesType.MAINWEAPONS);
 		damageToCar=CarUpgradesConstants.fireAttackValue[mainweaponUpgradeLevel];		
-		((tk2dSprite)transform.GetComponent<tk2dSprite>()).color=(Color)(CarUpgradesConstants.fireColorValue[mainweaponUpgradeLevel]); 
+		transform.GetComponent<tk2dSprite>().color=CarUpgradesConstants.fireColorValue[mainweaponUpgradeLevel]; 
 	}
 
 	void Update ()

@@ -21,7 +21,7 @@ public class LevelUpScript : MonoBehaviour {
 		yield return new WaitForSeconds(1.5f);
 		levelupCar.SetActive(false);
 		yield return new WaitForSeconds(2f);
-		((AudioSource)transform.GetComponent<AudioSource>()).audio.Stop();
+		transform.GetComponent<AudioSource>().audio.Stop();
 	}
 	
 	// Update is called once per frame

@@ -58,7 +58,7 @@ public class MagnetHandler : MonoBehaviour {
 	void OnTriggerEnter(Collider collider){
 		if(collider.gameObject.tag.Equals("Player"))
 		{
-			((AudioSource)transform.GetComponent<AudioSource>()).audio.Play();
+			transform.GetComponent<AudioSource>().audio.Play();
 			transform.Find("magnet").gameObject.SetActive(false);
 
 			mangnetObject.SetActive(true);

@@ -189,7 +189,7 @@ public class UpgradesHandler : MonoBehaviour {
 
 	public void updateColorOfFire()
 	{
-		Color changeColor = (Color)CarUpgradesConstants.fireColorValue[level];
+		Color changeColor = CarUpgradesConstants.fireColorValue[level];
 		upgradeSprite.GetComponent<tk2dSprite>().color = changeColor;
 	}
 
