@@ -60,8 +60,7 @@ public class AchievementController : MonoBehaviour
                     if (achievements.Length > 0)
                     {
                         Debug.Log("Got " + achievements.Length + " achievement instances");
-                        string myAchievements = "My achievements:\n";
-                        Debug.Log(myAchievements);
+                        Debug.Log("My achievements:\n");
 
                     }
                     else
@@ -159,8 +158,7 @@ public class AchievementController : MonoBehaviour
                 if (achievements.Length > 0)
                 {
                     Debug.Log("Got " + achievements.Length + " achievement instances");
-                    string myAchievements = "My achievements:\n";
-                    Debug.Log(myAchievements);
+                    Debug.Log("My achievements:\n");
 
                 }
                 else

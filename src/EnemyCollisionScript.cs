@@ -35,7 +35,6 @@ public class EnemyCollisionScript : MonoBehaviour
 
         if (collider.gameObject.tag.Equals("Bullet"))
         {
-            var damageInHealth = 0;
             var damageInStr = 0;
             var currentHealth = gameObject.GetComponent<EnemyBO>().getEnemyCurrentHealth();
             damageInStr = getGunDamage();
@@ -134,17 +133,13 @@ public class EnemyCollisionScript : MonoBehaviour
 
     public int getCashGained(GameObject obj)
     {
-        var cashG = 0;
-
-        return cashG;
+        return 0;
     }
 
     public int getGunDamage()
     {
-        var currentState = 0;
-        var dmage = 0;
         var currentHealth = gameObject.GetComponent<EnemyBO>().getEnemyCurrentHealth();
-        return dmage;
+        return 0;
     }
 
     private IEnumerator blinkFish(GameObject tileSprite)

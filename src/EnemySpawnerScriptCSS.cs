@@ -392,40 +392,31 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 	GameObject getNewUnit(int id,Vector3 pos) {
 		switch ((Constant.EnemyType)id) {
 			case Constant.EnemyType.GREENCAR:
-				CarBO greenSpawnCar = ObjectPool.Spawn<CarBO>(greenCar);
-				return greenSpawnCar.gameObject;
+				return ObjectPool.Spawn<CarBO>(greenCar).gameObject;
 
 			case Constant.EnemyType.WHITECAR:
-				CarBO whiteSpawnCar = ObjectPool.Spawn<CarBO>(whilteCar);
-				return whiteSpawnCar.gameObject;
+				return ObjectPool.Spawn<CarBO>(whilteCar).gameObject;
 
 			case Constant.EnemyType.ORANGECAR:
-				CarBO orangeSpawnCar = ObjectPool.Spawn<CarBO>(OrangeCar);
-				return orangeSpawnCar.gameObject;
+				return ObjectPool.Spawn<CarBO>(OrangeCar).gameObject;
 
 			case Constant.EnemyType.PURPLECAR:
-				CarBO purpleSpawnCar = ObjectPool.Spawn<CarBO>(PurpleCar);
-				return purpleSpawnCar.gameObject;
+				return ObjectPool.Spawn<CarBO>(PurpleCar).gameObject;
 
 			case Constant.EnemyType.TRUCK1:
-				CarBO truck1SpawnCar = ObjectPool.Spawn<CarBO>(truck1);
-				return truck1SpawnCar.gameObject;
+				return ObjectPool.Spawn<CarBO>(truck1).gameObject;
 				
 			case Constant.EnemyType.TRUCK2:
-				CarBO truck2SpawnCar = ObjectPool.Spawn<CarBO>(truck2);
-				return truck2SpawnCar.gameObject;
+				return ObjectPool.Spawn<CarBO>(truck2).gameObject;
 
 			case Constant.EnemyType.HURDLE1:
-				HurdlesHandler Hurdle1 = ObjectPool.Spawn<HurdlesHandler>(hurdle1);
-				return Hurdle1.gameObject;
+				return ObjectPool.Spawn<HurdlesHandler>(hurdle1).gameObject;
 
 			case Constant.EnemyType.HURDLE2:
-				HurdlesHandler Hurdle2 = ObjectPool.Spawn<HurdlesHandler>(hurdle2);
-				return Hurdle2.gameObject;
+				return ObjectPool.Spawn<HurdlesHandler>(hurdle2).gameObject;
 
 			case Constant.EnemyType.HURDLE3:
-				HurdlesHandler Hurdle3 = ObjectPool.Spawn<HurdlesHandler>(hurdle3);
-				return Hurdle3.gameObject;
+				return ObjectPool.Spawn<HurdlesHandler>(hurdle3).gameObject;
 				
 			default:
 				return null;

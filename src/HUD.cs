@@ -70,8 +70,7 @@ public class HUD : MonoBehaviour {
 		if(Constant.isGameStarted && !Constant.isGamePaused)
 		{
 			Constant.distance ++;
-			int distance = Constant.distance;
-			DistanceTravelled.text = distance.ToString();			
+			DistanceTravelled.text = Constant.distance.ToString();			
 		}	
 	}
 

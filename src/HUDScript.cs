@@ -583,7 +583,6 @@ public class HUDScript : MonoBehaviour {
 			bulletsRefillButton.audio.Play();
 			bulletsRefillButton.SetActive (false);
 		}
-		int oldBullets = 0;
 		Constant.enableBulletAnimation = false;
 		Constant.isBulletsRefilled = true;
 		Constant.totalBullets = 5;		
@@ -668,8 +667,7 @@ public class HUDScript : MonoBehaviour {
 	}
 
 	private int GetCoinsForGunType(Constant.Guns gunType) {
-		int coins = 250;
-		return coins;
+		return 250;
 	}
 	
 	private int GetBulletsForGunType(Constant.Guns gunType) {

@@ -400,8 +400,7 @@ public class LevelCompleteScript : MonoBehaviour
     /// </summary>
     private int GetCashForRemaingTime(float time)
     {
-        int cash = ((int)time) * 10;
-        return cash;
+        return ((int)time) * 10;
     }
 	
 }

@@ -140,8 +140,7 @@ public class LevelFailScript : MonoBehaviour {
     /// </summary>
     private int GetCashForRemaingTime(float time)
     {
-        int cash = ((int)time) * 10;
-        return cash;
+        return ((int)time) * 10;
     }
 	
 	public void onRetryPressed()

@@ -200,8 +200,7 @@ public class LevelLoad : MonoBehaviour {
 		if(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit)) {
 			Debug.Log(hit.collider.name);
 		}
-		string test = hit.collider.name;
-		int level = int.Parse(test);
+		int level = int.Parse(hit.collider.name);
 		
 		// check for the next level
 		if(level == 1 && !PreferenceManager.GetIsLevelComplete(Constant.CURRENT_EPISODE,(level+1))){

@@ -25,8 +25,7 @@ public class LightAnim : MonoBehaviour {
 		while (true){
 			numberOfSecToWait = Random.Range(time1, time2);
 			yield return new WaitForSeconds(numberOfSecToWait);
-			tk2dSpriteAnimator anim = gameObject.transform.gameObject.GetComponent<tk2dSpriteAnimator>();
-			anim.Play("WindowLightAnim");
+			gameObject.transform.gameObject.GetComponent<tk2dSpriteAnimator>().Play("WindowLightAnim");
 		}
 	}
 }

@@ -24,8 +24,7 @@ public class MissileSpawnerHandler : MonoBehaviour {
 	}
 	
 	GameObject spawnMissileUnit(){
-		MissileController f = ObjectPool.Spawn<MissileController> (missile);
-		return f.gameObject;
+		return ObjectPool.Spawn<MissileController> (missile).gameObject;
 	}
 	
 	// get spawn point array and select spawn point randomly.
@@ -39,8 +38,7 @@ public class MissileSpawnerHandler : MonoBehaviour {
 		Constant.numberOfMissiles = numberOfMissile;
 		for (int i = 0; i<numberOfMissile;i++) { 
 			GameObject f = spawnMissileUnit ();
-			Vector3 pos = getSpawnPoint().transform.localPosition;
-			f.transform.localPosition = pos;	
+			f.transform.localPosition = getSpawnPoint().transform.localPosition;	
 		}
 	}
 	

@@ -46,8 +46,7 @@ public class PowerUpHandler : MonoBehaviour {
 	// This function checks if the powerup can be spawned randomly, then calculates the probability, and  sets the powerup at the given position.
 	public void checkAndCalulatePowerUpProbability(Vector3 powerUpPos){
 		powerUpPosition = powerUpPos;
-		Constant.PowerUpType powerUp = getPowerUp();
-		onPowerUpRecieved(powerUp);
+		onPowerUpRecieved(getPowerUp());
 
 	}
 
@@ -100,8 +99,7 @@ public class PowerUpHandler : MonoBehaviour {
 	}
 
 	public void showPowerUp(){
-		int selectedPowerUp = Random.Range(0,4);
-		onPowerUpRecieved (powerUpArray[selectedPowerUp]);
+		onPowerUpRecieved (powerUpArray[Random.Range(0,4)]);
 	}
 
 	public void onPowerUpRecieved(Constant.PowerUpType selectedPowerUp){

@@ -189,8 +189,7 @@ public class UpgradesHandler : MonoBehaviour {
 
 	public void updateColorOfFire()
 	{
-		Color changeColor = CarUpgradesConstants.fireColorValue[level];
-		upgradeSprite.GetComponent<tk2dSprite>().color = changeColor;
+		upgradeSprite.GetComponent<tk2dSprite>().color = CarUpgradesConstants.fireColorValue[level];
 	}
 
 

@@ -17,8 +17,7 @@ public class UtilMethods {
   public	static  float getAngle(Vector2 destVect, Vector2 startVect){
 		float x = destVect.x - startVect.x;
 		float y = destVect.y - startVect.y;
-		float angle = Mathf.Atan2(y,x);
-		return angle;
+		return Mathf.Atan2(y,x);
 	}
 
   /// <summary>
