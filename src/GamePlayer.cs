@@ -99,7 +99,7 @@ public class GamePlayer : MonoBehaviour
 			gunType = Constant.GunsForCars.SideGunWithLaser;
 		}
 
-		if (armorUpgradeLevel <= 9) {
+		if (armorUpgradeLevel <= CarUpgradesConstants.upgradelevels) {
 			setPlayerHealth (CarUpgradesConstants.armorValue [armorUpgradeLevel]);
 		}
 

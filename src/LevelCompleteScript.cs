@@ -62,7 +62,7 @@ public class LevelCompleteScript : MonoBehaviour
 		// enables them again.
 		buttonsCollider.collider.enabled = false;
 		
-		if (Constant.CURRENT_LEVEL == 40) {
+		if (Constant.CURRENT_LEVEL == Constant.LEVELS_MADE) {
 			buttonsCollider.gameObject.transform.FindChild ("btnNext").gameObject.SetActive (false);
 		}
 		

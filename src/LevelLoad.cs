@@ -78,7 +78,7 @@ public class LevelLoad : MonoBehaviour {
 
 	void unlockAllLevels()
 	{
-		for(int i =0 ; i < 40 ; i++)
+		for(int i =0 ; i < Constant.LEVELS_MADE ; i++)
 		{
 			PreferenceManager.setTutorialPlayed(i+1);
 			PreferenceManager.SetIsLevelComplete(1, i+1, true);

@@ -37,7 +37,7 @@ public class MainMenuScript : MonoBehaviour {
 		Constant.Current_Scene = Constant.Scenes.MainMenu;
 
 		//Check Has Tutorial Played or Not
-		if (!PreferenceManager.getHasTutorialPlayed(1)) {
+		if (!PreferenceManager.getHasTutorialPlayed(PreferenceManager.TUTORIAL_STEP1)) {
 			TutorialPanel.SetActive (true);
 		}
 		AdManager.LoadMopubInterstitial();
@@ -54,7 +54,7 @@ public class MainMenuScript : MonoBehaviour {
 			AdManager.ShowMopubInterstitial();	
 		}
 		//for rate Us window
-		if (!PreferenceManager.getRatedUs() && PreferenceManager.getPlayedLevels() %3 == 0 && PreferenceManager.getHasTutorialPlayed(1))
+		if (!PreferenceManager.getRatedUs() && PreferenceManager.getPlayedLevels() %3 == 0 && PreferenceManager.getHasTutorialPlayed(PreferenceManager.TUTORIAL_STEP1))
 		{
 			RateUsPanel.SetActive(true);
 		}
@@ -101,7 +101,7 @@ public class MainMenuScript : MonoBehaviour {
 	{
 		Constant.isUserPlayedGame = true;
 		Constant.CURRENT_EPISODE = 1;
-		if(PreferenceManager.getHasTutorialPlayed(2))
+		if(PreferenceManager.getHasTutorialPlayed(PreferenceManager.TUTORIAL_STEP2))
 		{
 			iTween.Stop();
 			Application.LoadLevel(Constant.SceneNames.CarStoreScene);

@@ -184,7 +184,7 @@ public class UpgradesHandler : MonoBehaviour {
 
 	private int getmaxLevel()
 	{
-		return 9;
+		return CarUpgradesConstants.upgradelevels;
 	}
 
 	public void updateColorOfFire()

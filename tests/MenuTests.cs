@@ -61,8 +61,8 @@ public class MenuMainTests : MenuTest
 	[Fact]
 	public void ReturningPlayerSeesRateUsSavedLeaderboardAndPlayOpensCarStore ()
 	{
-		PreferenceManager.setTutorialPlayed (1);
-		PreferenceManager.setTutorialPlayed (2);
+		PreferenceManager.setTutorialPlayed (PreferenceManager.TUTORIAL_STEP1);
+		PreferenceManager.setTutorialPlayed (PreferenceManager.TUTORIAL_STEP2);
 		PreferenceManager.setFuelValue (0.5f);
 		PreferenceManager.setToTalKilledEnemies (42);
 		PreferenceManager.setLeaderBoardInfo (Board);
@@ -122,7 +122,7 @@ public class MenuBackKeyTests : MenuTest
 		Back ();
 		Assert.False (Engine.HasQuit);
 		PreferenceManager.setTutorialPlayed (8);
-		PreferenceManager.setTutorialPlayed (1);
+		PreferenceManager.setTutorialPlayed (PreferenceManager.TUTORIAL_STEP1);
 		Engine.RegisterScene (Constant.SceneNames.GamePlayScene, BuildGameplay);
 		Empty (Constant.SceneNames.CarStoreScene);
 		menu.SendMessage ("ButtonPlayPresssed");
