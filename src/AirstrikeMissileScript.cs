@@ -37,8 +37,8 @@ public class AirstrikeMissileScript : MonoBehaviour
 	
 	private float ForceApplied = 40.0f;
 
-	public void launchMissile(GameObject targetVector, bool isDummy){
-		TargetEnemy = targetVector;
+	public void launchMissile(GameObject target, bool isDummy){
+		TargetEnemy = target;
 		isDummyMissile = isDummy;
 		
 		if(gameObject!=null){

@@ -36,12 +36,12 @@ public class Ballon : MonoBehaviour
                 {
 
                     
-                    GameObject gameObject = transform.GetChild(0).gameObject;
+                    GameObject childObj = transform.GetChild(0).gameObject;
                     transform.GetChild(0).gameObject.GetComponent<Enemy>().enablePhysics(true);
 
                     transform.GetChild(0).gameObject.GetComponent<Enemy>().ActivateRagDoll();
                     transform.GetChild(0).parent = null;
-                    Destroy(gameObject.GetComponent<iTween>());
+                    Destroy(childObj.GetComponent<iTween>());
                     Destroy(transform.parent.gameObject);
                     if ((GameObject.FindGameObjectWithTag("TutorialHandler") != null) && (!PreferenceManager.getHasTutorialPlayed(2)) && (GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().level == 2))
                     {

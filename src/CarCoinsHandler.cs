@@ -10,7 +10,7 @@ using UnityEngine;
  * **/
 public class CarCoinsHandler : MonoBehaviour {
 
-	private GameObject[] coinsSize;				// the array of gold coins attached to the given object
+	private GameObject[] coins;				// the array of gold coins attached to the given object
 	private GameObject coinObj;					// the gameobject which is added on co-scene with the same objects
 	public int coinSize = 1;                    // the number of gold coins to come when the user kills one of the enemy in the game
 	private GameObject player;
@@ -25,14 +25,14 @@ public class CarCoinsHandler : MonoBehaviour {
 	public void moveGoldCoins()
 	{
 
-		coinsSize = new GameObject[coinSize];
+		coins = new GameObject[coinSize];
 	
 		for(int i = 0; i < coinSize; i++)
 		{
 			GameObject coinObj = (GameObject)Instantiate(Resources.Load ("Coins")); // creating a copy of the object
 
 			coinObj.transform.localPosition = new Vector3(transform.parent.localPosition.x, transform.parent.localPosition.y,transform.parent.localPosition.z); 
-			coinsSize[i] = coinObj;
+			coins[i] = coinObj;
 		}
 	}
 

@@ -29,7 +29,7 @@ public class CarStoreHandler : MonoBehaviour {
 	public GameObject downButton;					// The Down arrow associated in the games which helps in switching between vehicles
 	public GameObject storeInfo;					// The vehciles associated with the store for its specific tweakings.
 	
-	private int i;
+	private int carIndex;
 	private GameObject carObject;
 	private CarStoreObjectHandler car;
 	private CarStoreObjectHandler PreviousCar;
@@ -91,14 +91,14 @@ public class CarStoreHandler : MonoBehaviour {
 	void upButtonPressed()
 	{
 
-		if(i > 0){
-			i--;
-			carType = carsArray[i];
+		if(carIndex > 0){
+			carIndex--;
+			carType = carsArray[carIndex];
 			
 			
-			if(i == 0)
+			if(carIndex == 0)
 			{
-				InactiveButtons(i);
+				InactiveButtons(carIndex);
 			}
 			else
 			{
@@ -143,7 +143,7 @@ public class CarStoreHandler : MonoBehaviour {
 		storeInfo.SetActive(false);
 		car = ObjectPool.Spawn<CarStoreObjectHandler>(carsPanel);
 		yield return new WaitForSeconds(0.08f);
-		car.updateCarInfoData(i, carType);
+		car.updateCarInfoData(carIndex, carType);
 		
 		car.gameObject.transform.localScale = new Vector3(panelPos.transform.localScale.x, panelPos.transform.localScale.y, panelPos.transform.localScale.z);
 		
@@ -182,10 +182,10 @@ public class CarStoreHandler : MonoBehaviour {
 	
 	void downButtonPressed()
 	{
-		if(i < carsArray.Length - 1) {
-			i++;
-			carType = carsArray[i];
-			InactiveButtons(i);
+		if(carIndex < carsArray.Length - 1) {
+			carIndex++;
+			carType = carsArray[carIndex];
+			InactiveButtons(carIndex);
 			if(PreferenceManager.getPurchasedCarItem(carType).Equals(string.Empty))
 			{
 				disbleButtons();
@@ -222,7 +222,7 @@ public class CarStoreHandler : MonoBehaviour {
 		car = ObjectPool.Spawn<CarStoreObjectHandler>(carsPanel);
 		car.transform.localPosition = new Vector3(panelPos.transform.localPosition.x, 2338.835f,panelPos.transform.localPosition.z);
 		yield return new WaitForSeconds(0.08f);
-		car.updateCarInfoData(i, carType);
+		car.updateCarInfoData(carIndex, carType);
 		
 		
 		iTween.MoveTo(car.gameObject, iTween.Hash("position", panelPos.transform.localPosition, "time", 0.1f, 
@@ -332,7 +332,7 @@ public class CarStoreHandler : MonoBehaviour {
 				carObject = (GameObject)Instantiate (Resources.Load (CarUpgradesConstants.redCarPrefabs[0]));
 			}
 			upButton.SetActive(false);
-			i = 0;
+			carIndex = 0;
 		}
 		else if(carType.Equals(Constant.Cars.MagnetCar))
 		{
@@ -347,7 +347,7 @@ public class CarStoreHandler : MonoBehaviour {
 			{
 				carObject = (GameObject)Instantiate (Resources.Load (CarUpgradesConstants.OrangeCarPrefabs[2]));
 			}
-			i = 1;
+			carIndex = 1;
 			
 		}
 		else if(carType.Equals(Constant.Cars.MissileCar))
@@ -363,7 +363,7 @@ public class CarStoreHandler : MonoBehaviour {
 			{
 				carObject = (GameObject)Instantiate (Resources.Load (CarUpgradesConstants.GreenCarPrefabs[4]));
 			}
-			i = 2;
+			carIndex = 2;
 		}
 		else if(carType.Equals(Constant.Cars.LaserCar))
 		{
@@ -378,7 +378,7 @@ public class CarStoreHandler : MonoBehaviour {
 			{
 				carObject = (GameObject)Instantiate (Resources.Load (CarUpgradesConstants.PurpleCarPrefabs[1]));
 			}
-			i = 3;
+			carIndex = 3;
 		}
 		else if(carType.Equals(Constant.Cars.BlastCar))
 		{
@@ -393,7 +393,7 @@ public class CarStoreHandler : MonoBehaviour {
 			{
 				carObject = (GameObject)Instantiate (Resources.Load (CarUpgradesConstants.WhiteCarPrefabs[1]));
 			}
-			i = 4;
+			carIndex = 4;
 		}
 		
 		updateUpgradesData();

@@ -35,16 +35,16 @@ public class EnemyCollisionScript : MonoBehaviour
 
         if (collider.gameObject.tag.Equals("Bullet"))
         {
-            var damageInStr = 0;
+            var damage = 0;
             var currentHealth = gameObject.GetComponent<EnemyBO>().getEnemyCurrentHealth();
-            damageInStr = getGunDamage();
+            damage = getGunDamage();
 
             if (!gameObject.transform.audio.isPlaying)
             {
                 gameObject.transform.audio.Play();
             }
 
-            gameObject.GetComponent<EnemyBO>().setEnemyCurrentHealth(currentHealth - damageInStr);
+            gameObject.GetComponent<EnemyBO>().setEnemyCurrentHealth(currentHealth - damage);
 
             currentHealth = gameObject.GetComponent<EnemyBO>().getEnemyCurrentHealth();
 
@@ -60,9 +60,9 @@ public class EnemyCollisionScript : MonoBehaviour
 
                 // for score add
                 var totalCash = getCashGained(gameObject.transform.parent.gameObject);
-                int totalCashR = 0;
-                int.TryParse(GameObject.Find("cashEarnedValue").gameObject.GetComponent<TextMesh>().text, out totalCashR);
-                totalCash = totalCash + totalCashR;
+                int shownCash = 0;
+                int.TryParse(GameObject.Find("cashEarnedValue").gameObject.GetComponent<TextMesh>().text, out shownCash);
+                totalCash = totalCash + shownCash;
                 GameObject.Find("cashEarnedValue").gameObject.GetComponent<TextMesh>().text = totalCash.ToString();
 
                 showDeathAnim();
@@ -94,9 +94,9 @@ public class EnemyCollisionScript : MonoBehaviour
         gameObject.transform.FindChild("blast").gameObject.SetActive(true);
         
         yield return new WaitForSeconds(0.1f);
-        var sprite = gameObject.transform.GetComponent<tk2dSprite>().color;
-        sprite.a = 0;
-        gameObject.transform.GetComponent<tk2dSprite>().color = sprite;
+        var color = gameObject.transform.GetComponent<tk2dSprite>().color;
+        color.a = 0;
+        gameObject.transform.GetComponent<tk2dSprite>().color = color;
         yield return new WaitForSeconds(0.2f);
         Destroy(gameObject.transform.parent.gameObject);
     }

@@ -428,9 +428,9 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 	public void getMovingOffsetAlongYAxis(GameObject enemySpawned)
 	{
 		int offsetInX = UnityEngine.Random.Range(20,50 );
-		int offsetInZ = UnityEngine.Random.Range(20,50);
+		int offsetInY = UnityEngine.Random.Range(20,50);
 		enemySpawned.transform.localPosition =new Vector3(enemySpawned.transform.localPosition.x+offsetInX,
-		                                                  enemySpawned.transform.localPosition.y+offsetInZ, 
+		                                                  enemySpawned.transform.localPosition.y+offsetInY, 
 		                                                  enemySpawned.transform.localPosition.z);
 	}
 

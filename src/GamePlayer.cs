@@ -34,15 +34,15 @@ public class GamePlayer : MonoBehaviour
 	private Constant.Cars selectedCarTypes;
 	void Start ()
 	{
-		int turretsIndex= PreferenceManager.getUpgradeLevel (Constant.selectedCarType, Constant.UpgradesType.TURRETS);
+		int upgradeLevel= PreferenceManager.getUpgradeLevel (Constant.selectedCarType, Constant.UpgradesType.TURRETS);
 		if(Constant.selectedCarType.Equals(Constant.Cars.MagnetCar)){
 			isSideWeaponEnable=true;
 		}
 		
 		setCarHealthsBasedOnCarTypes ();
-		timeToSpawnFire= CarUpgradesConstants.turretsRateOfFire[turretsIndex];
-		turretsIndex= PreferenceManager.getUpgradeLevel (Constant.selectedCarType, Constant.UpgradesType.SIDEWEAPONS);
-		timeToSpawnSideWeaponsFire= CarUpgradesConstants.sideWeaponRateOfFire[turretsIndex];
+		timeToSpawnFire= CarUpgradesConstants.turretsRateOfFire[upgradeLevel];
+		upgradeLevel= PreferenceManager.getUpgradeLevel (Constant.selectedCarType, Constant.UpgradesType.SIDEWEAPONS);
+		timeToSpawnSideWeaponsFire= CarUpgradesConstants.sideWeaponRateOfFire[upgradeLevel];
 		ObjectPool.CreatePool<Fire> (fire);
 		getUpgradesLevel ();
 		
@@ -266,8 +266,8 @@ public class GamePlayer : MonoBehaviour
 
 	public void spawnFires (Vector3 pos, float XDelta)
 	{
-		Fire firePrefab = ObjectPool.Spawn<Fire>(fire);
-		firePrefab.transform.position = new Vector3 (pos.x + XDelta, pos.y + 30, pos.z - 2);
+		Fire spawnedFire = ObjectPool.Spawn<Fire>(fire);
+		spawnedFire.transform.position = new Vector3 (pos.x + XDelta, pos.y + 30, pos.z - 2);
 	}
 	
 	

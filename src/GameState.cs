@@ -62,9 +62,9 @@ public class GameState : MonoBehaviour {
 			break;
 		case Constant.Scenes.RateUsScene:
 			if(GameObject.Find("RateUsPanel") != null){
-				GameObject tmp = GameObject.Find("RateUsPanel").gameObject;
-				if(tmp){
-					tmp.GetComponent<RateUs>().onNoPressed();
+				GameObject rateUsPanel = GameObject.Find("RateUsPanel").gameObject;
+				if(rateUsPanel){
+					rateUsPanel.GetComponent<RateUs>().onNoPressed();
 				}
 			}
 			break;
@@ -102,9 +102,9 @@ public class GameState : MonoBehaviour {
 			Constant.Current_Scene = Constant.Scenes.MainMenu;
 			Debug.Log("in game play");
 			if(GameObject.Find("MainMenu") != null){
-				GameObject tmp = GameObject.Find("MainMenu").gameObject;
-				if(tmp){
-					tmp.GetComponent<RewardHandler>().closeButtonAction();
+				GameObject mainMenu = GameObject.Find("MainMenu").gameObject;
+				if(mainMenu){
+					mainMenu.GetComponent<RewardHandler>().closeButtonAction();
 				}
 			}
 			break;

@@ -11,7 +11,7 @@ public class HUD : MonoBehaviour {
 	public GameObject ProgressBar;
 	public TextMesh DistanceTravelled;
 	public GameObject LevelResultPanel;
-	private float MaxScaleX = 1;
+	private float healthScaleX = 1;
 	// Use this for initialization
 	void Start () {
 		Constant.Current_Scene = Constant.Scenes.Gameplay;
@@ -98,10 +98,10 @@ public class HUD : MonoBehaviour {
 
 	public void  UpdateProgressBar(float currentHealth, float maxHealth)
 	{
-		MaxScaleX =  currentHealth/maxHealth;
-		if(MaxScaleX >= 0)
+		healthScaleX =  currentHealth/maxHealth;
+		if(healthScaleX >= 0)
 		{
-			ProgressBar.transform.localScale = new Vector3(MaxScaleX,1.0f ,1.0f);
+			ProgressBar.transform.localScale = new Vector3(healthScaleX,1.0f ,1.0f);
 		}
 	}
 }

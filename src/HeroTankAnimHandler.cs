@@ -48,7 +48,7 @@ public class HeroTankAnimHandler : MonoBehaviour {
 	private float screenWidth;
 	private float screenHeight;
 	
-	private int i;
+	private int roundCount;
 
 	// Use this for initialization
 	void Start () {
@@ -74,7 +74,7 @@ public class HeroTankAnimHandler : MonoBehaviour {
 	}
 	
 	public void StartMoveAnimation () {
-		if(i < 10)
+		if(roundCount < 10)
 		{
 			screenWidth = ScreenResolutionHandler.screenWorldWidth;
 			screenHeight = ScreenResolutionHandler.screenWorldHeight;
@@ -150,7 +150,7 @@ public class HeroTankAnimHandler : MonoBehaviour {
 
 	private  IEnumerator BackToStartAnim(){
 		yield return new WaitForSeconds(timeToMove + timeToWait);
-		i++;		
+		roundCount++;		
 		StartMoveAnimation();
 	}
 	

@@ -127,12 +127,12 @@ public class HunterMissileMovementScript : MonoBehaviour {
 	void letsRotate()
 	{
 
-		float pAngle1 = UtilMethods.getAngle(TargetPlane.transform.position,transform.position);
-		float pAngle = Mathf.Rad2Deg * pAngle1;
+		float pAngle = UtilMethods.getAngle(TargetPlane.transform.position,transform.position);
+		float rotationAngle = Mathf.Rad2Deg * pAngle;
 		
-		Vector3 rotation = new Vector3(0,0,pAngle);
+		Vector3 rotation = new Vector3(0,0,rotationAngle);
 		
-		float startTime = setTime(pAngle)/1F;
+		float startTime = setTime(rotationAngle)/1F;
 
 		if(gameObject != null)
 		{

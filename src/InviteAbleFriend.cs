@@ -40,9 +40,9 @@ public class InviteAbleFriend : MonoBehaviour
     }
     public void InvitePressed()
     {
-        string[] x = { mProfile.Id };
+        string[] invite = { mProfile.Id };
         Debug.LogError(mProfile.Id);
-        FB.AppRequest("Hey Check This Game", null, null, x, string.Empty, string.Empty, result =>
+        FB.AppRequest("Hey Check This Game", null, null, invite, string.Empty, string.Empty, result =>
         {
             Debug.LogError(result.Text);
         });

@@ -223,11 +223,11 @@ public class LevelLoad : MonoBehaviour {
 		{down = 0;
 			down ++;}
 		
-		bool flag = false;
+		bool pastLastPage = false;
 		if(down > 3)
 		{
 			down = 3;
-			flag = true;
+			pastLastPage = true;
 
 		}
 		if(down==1)
@@ -249,7 +249,7 @@ public class LevelLoad : MonoBehaviour {
 			current ++;
 		}
 
-		if(down==2 && !flag)
+		if(down==2 && !pastLastPage)
 		{
 			LevelUpTo10.SetActive(false);
 			LevelUpTo20.SetActive(false);
@@ -268,7 +268,7 @@ public class LevelLoad : MonoBehaviour {
 			current ++;
 		}
 
-		if(down==3 && !flag)
+		if(down==3 && !pastLastPage)
 		{
 
 			LevelUpTo10.SetActive(false);
@@ -369,11 +369,11 @@ public class LevelLoad : MonoBehaviour {
 	Vector3 Pos30;
 	Vector3 Pos40;
 
-	void DoneAnimation(GameObject In)
+	void DoneAnimation(GameObject panel)
 	{
 
 		isAnimationComplete = true;
-		In.transform.position = Pos10;
+		panel.transform.position = Pos10;
 		backButton.transform.collider.enabled = true;
 		nextButton.transform.collider.enabled = true;
 	}

@@ -34,11 +34,11 @@ public class MissileController : MonoBehaviour {
 		yield return new WaitForSeconds (0.6f);
 		missile.SetActive (true);		
 		transform.GetComponent<AudioSource> ().audio.Play ();
-		StartCoroutine (movePowerUp());
+		StartCoroutine (moveMissileDown());
 	}
 
 
-	IEnumerator movePowerUp(){
+	IEnumerator moveMissileDown(){
 		iTween.MoveTo(gameObject ,iTween.Hash("x", gameObject.transform.localPosition.x ,"y", -1000, "time", 2f,  "easetype", iTween.EaseType.linear, "oncomplete","OnAnimCompleted", "looptype", iTween.LoopType.none,  "islocal", true ));	
 		yield return new WaitForSeconds (2f);	
 	}

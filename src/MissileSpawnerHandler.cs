@@ -14,8 +14,8 @@ public class MissileSpawnerHandler : MonoBehaviour {
 	
 	void Start () {
 		SpawnPoints = new List<GameObject> ();
-		foreach (Transform panel in transform) {
-			SpawnPoints.Add(panel.gameObject);
+		foreach (Transform spawnPoint in transform) {
+			SpawnPoints.Add(spawnPoint.gameObject);
 		}
 
 		ObjectPool.CreatePool<MissileController>(missile);
@@ -37,8 +37,8 @@ public class MissileSpawnerHandler : MonoBehaviour {
 		}
 		Constant.numberOfMissiles = numberOfMissile;
 		for (int i = 0; i<numberOfMissile;i++) { 
-			GameObject f = spawnMissileUnit ();
-			f.transform.localPosition = getSpawnPoint().transform.localPosition;	
+			GameObject missileObject = spawnMissileUnit ();
+			missileObject.transform.localPosition = getSpawnPoint().transform.localPosition;	
 		}
 	}
 	

@@ -168,15 +168,15 @@ public class MoveAnimationHandler : MonoBehaviour {
 	{
 		MoveObjectAnim ( timeToMove, movVector.x );
 		yield return new WaitForSeconds(timeToMove-3);
-		while(i < 3)
+		while(swayCount < 3)
 		{
-			i++;
+			swayCount++;
 			yield return new WaitForSeconds(1);
 			MoveObjectAnim ( totalTime - timeToMove, 0.3f );
 			yield return new WaitForSeconds(1);
 			MoveObjectAnim( totalTime - timeToMove, -0.3f );
 		}	
-		if(i >= 3)
+		if(swayCount >= 3)
 		{
 			MoveObjectAnim( 3, -0.4f );
 		}
@@ -188,7 +188,7 @@ public class MoveAnimationHandler : MonoBehaviour {
 		isObjectDead = true;
 	}
 
-	int i;
+	int swayCount;
 
 
 	public void OnAnimComplete()

@@ -133,9 +133,9 @@ public class PaintShopHandler : MonoBehaviour {
 	}
 
 	void destroyCarObeject(){
-		GameObject[] obj =  GameObject.FindGameObjectsWithTag ("PaintShopCar");
-		foreach (GameObject giost in obj) {
-			Destroy(giost);	
+		GameObject[] paintShopCars =  GameObject.FindGameObjectsWithTag ("PaintShopCar");
+		foreach (GameObject car in paintShopCars) {
+			Destroy(car);	
 		}
 	}
 

@@ -19,7 +19,7 @@ public class PlayerControlScript : TouchHandler
     private GameObject bulletsRefillButton;
 
     public GameObject empWalk;
-    private GameObject touchedGameObjects;
+    private GameObject touchedGameObject;
     private HUDScript mHud;
     public float rotationTimer = 10.0f;
     public float leftAngle = 0.0f;
@@ -81,15 +81,15 @@ public class PlayerControlScript : TouchHandler
                 bool isBlockedInput = true;
                 if (touch.phase == TouchPhase.Began)
                 {
-                    touchedGameObjects = GetTouchedGameObj(touch.position);
-                    if (touchedGameObjects != null)
+                    touchedGameObject = GetTouchedGameObj(touch.position);
+                    if (touchedGameObject != null)
                     {
-                        if (touchedGameObjects.name.Equals("ColliderToBlockMovement") && fingerIdMove==-1)
+                        if (touchedGameObject.name.Equals("ColliderToBlockMovement") && fingerIdMove==-1)
                         {
                             isBlockedInput = false;
                             fingerIdMove = touch.fingerId;
                         }
-                       else if (UtilMethods.checkTag(touchedGameObjects, "Button") || UtilMethods.checkTag(touchedGameObjects, "FireButton"))
+                       else if (UtilMethods.checkTag(touchedGameObject, "Button") || UtilMethods.checkTag(touchedGameObject, "FireButton"))
                         {
                             isBlockedInput = false;
                         }
@@ -189,18 +189,18 @@ public class PlayerControlScript : TouchHandler
         {
             return;
         }
-        float nangle = 0;
+        float aimDirection = 0;
         Vector3 wp = Camera.main.ScreenToWorldPoint(tapPosition);
 
         if (gunHolder.transform.position.x > wp.x)
         {
-            nangle = -1;
-            setTopRotation(wp, gunHolder.transform.position, nangle);
+            aimDirection = -1;
+            setTopRotation(wp, gunHolder.transform.position, aimDirection);
         }
         else if (gunHolder.transform.position.x < wp.x)
         {
-            nangle = 1;
-            setTopRotation(wp, gunHolder.transform.position, nangle);
+            aimDirection = 1;
+            setTopRotation(wp, gunHolder.transform.position, aimDirection);
         }
     }
 
@@ -212,10 +212,10 @@ public class PlayerControlScript : TouchHandler
             return;
         }
 
-        touchedGameObjects = GetTouchedGameObj(tapPosition);
-        if (touchedGameObjects != null)
+        touchedGameObject = GetTouchedGameObj(tapPosition);
+        if (touchedGameObject != null)
         {
-            if (UtilMethods.checkTag(touchedGameObjects, "Button"))
+            if (UtilMethods.checkTag(touchedGameObject, "Button"))
             {
                 return;
             }
@@ -491,24 +491,24 @@ public class PlayerControlScript : TouchHandler
             return;
         LastFlipState = playerFlip;
         float mod = transform.localRotation.eulerAngles.z % 360;
-        float mod2 = transform.localRotation.eulerAngles.z;
+        float flippedAngle = transform.localRotation.eulerAngles.z;
         if (mod >= 0 && mod <= 90 && !playerFlip)
         {
-            mod2 = 180 - mod;
+            flippedAngle = 180 - mod;
         }
         else if (mod > 90 && mod <= 180f && playerFlip)
         {
-            mod2 = 90 - (mod - 90);
+            flippedAngle = 90 - (mod - 90);
         }
         else if (mod > 180 && mod <= 270f && playerFlip)
         {
-            mod2 = (270) + (270 - mod);
+            flippedAngle = (270) + (270 - mod);
         }
         else if (mod > 270 && mod < 360f && !playerFlip)
         {
-            mod2 = (270) - (mod - 270);
+            flippedAngle = (270) - (mod - 270);
         }
-        leftAngle = mod2;
+        leftAngle = flippedAngle;
         if (!playerFlip)
         {
             gunHolder.transform.localPosition = GunFlipedTransform;

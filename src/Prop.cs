@@ -101,13 +101,13 @@ public class Prop : MonoBehaviour
 
 	public void spawnFire(Vector3 pos, float XDelta)
 	{
-		FireEnemy firePrefab = (FireEnemy)Instantiate(fire);
-		firePrefab.transform.position = new Vector3(pos.x + XDelta, pos.y - 30, pos.z + 1);
+		FireEnemy spawnedFire = (FireEnemy)Instantiate(fire);
+		spawnedFire.transform.position = new Vector3(pos.x + XDelta, pos.y - 30, pos.z + 1);
 	}
 
 	public void spawnHealthDrop ()
 	{
-		HealthDrop healthPrefab = (HealthDrop)Instantiate (healthDrop);
-		healthPrefab.transform.position = transform.position;
+		HealthDrop spawnedHealthDrop = (HealthDrop)Instantiate (healthDrop);
+		spawnedHealthDrop.transform.position = transform.position;
 	}
 }

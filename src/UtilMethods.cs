@@ -34,9 +34,9 @@ public class UtilMethods {
         return false;
 }
 
-	public static  bool checkTag(GameObject objectArray,String pTag){
+	public static  bool checkTag(GameObject checkedObject,String pTag){
         
-		if(objectArray.tag.Contains(pTag)){
+		if(checkedObject.tag.Contains(pTag)){
 			return true;
 		}
 		return false;
