@@ -103,9 +103,9 @@ namespace UnityEngine
 					if (Message (b, "Start") is IEnumerator e) b.StartCoroutine (e);
 				}
 			tick++;
-			Run ("FixedUpdate");
+			RunMessage ("FixedUpdate");
 			Resume (3);
-			Run ("Update");
+			RunMessage ("Update");
 			tick++;
 			Resume (0);
 			foreach (Invocation inv in invokes.ToArray ()) {
@@ -116,7 +116,7 @@ namespace UnityEngine
 				else Call (inv.owner, m, null);
 			}
 			invokes.RemoveAll (i => i.cancelled);
-			Run ("LateUpdate");
+			RunMessage ("LateUpdate");
 			tick++;
 			Resume (2);
 			foreach (var d in pendingDestroys.ToArray ())
@@ -127,7 +127,7 @@ namespace UnityEngine
 				LoadScene (level);
 			}
 		}
-		static void Run (string message)
+		static void RunMessage (string message)
 		{
 			foreach (MonoBehaviour b in Behaviours ()) if (b.CanRun) Message (b, message);
 		}

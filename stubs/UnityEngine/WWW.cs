@@ -58,15 +58,15 @@ namespace UnityEngine
 				if (tex != null || !isDone) return tex ?? new Texture2D (0, 0);
 				byte[] b = body;
 				int w = 0, h = 0;
-				if (b.Length > 24 && b[0] == 0x89 && b[1] == 'P') { w = Be (b, 16, 4); h = Be (b, 20, 4); }
+				if (b.Length > 24 && b[0] == 0x89 && b[1] == 'P') { w = ReadBigEndian (b, 16, 4); h = ReadBigEndian (b, 20, 4); }
 				else if (b.Length > 10 && b[0] == 'G' && b[1] == 'I' && b[2] == 'F') { w = b[6] | b[7] << 8; h = b[8] | b[9] << 8; }
 				else if (b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
-					for (int i = 2; i + 9 < b.Length && b[i] == 0xFF; i += 2 + Be (b, i + 2, 2))
-						if (b[i + 1] >= 0xC0 && b[i + 1] <= 0xC3) { h = Be (b, i + 5, 2); w = Be (b, i + 7, 2); break; }
+					for (int i = 2; i + 9 < b.Length && b[i] == 0xFF; i += 2 + ReadBigEndian (b, i + 2, 2))
+						if (b[i + 1] >= 0xC0 && b[i + 1] <= 0xC3) { h = ReadBigEndian (b, i + 5, 2); w = ReadBigEndian (b, i + 7, 2); break; }
 				return tex = new Texture2D (w, h);
 			}
 		}
-		static int Be (byte[] b, int at, int n)
+		static int ReadBigEndian (byte[] b, int at, int n)
 		{
 			int v = 0;
 			for (int i = 0; i < n; i++) v = v << 8 | b[at + i];
